@@ -1,0 +1,63 @@
+using System;
+
+namespace VALRELIO.AppFrame.Entities
+{
+    using VALRELIO.Runtime;
+    using VALRELIO.Runtime.Core.Loaders;
+    using VALRELIO.Runtime.DataObject.Entity;
+    using VALRELIO.Runtime.DataObject.Extensions;
+
+	/// <summary>
+	/// 级联单据的定义
+	/// </summary>
+    [Generated]
+    [Version("1.0.0.0")]
+    [Business(CascadeBillBase.METADATA_NAME,MetadataRuntimeType.Generated)]
+    [Serializable]
+    public abstract class CascadeBillBase : Bill
+    {
+        #region Constant Fields
+		/// <summary>
+        /// 业务元数据名
+        /// </summary>
+		public const string METADATA_NAME = "VALRELIO.AppFrame.CascadeBillBase";
+
+        #endregion
+        #region Constructors
+        /// <summary>
+        /// 构造方法
+        /// </summary>
+        /// <param name="typeName">类型名称</param>
+		public CascadeBillBase(string typeName) : base(typeName){}
+
+		/// <summary>
+        /// 构造方法
+        /// </summary>
+		public CascadeBillBase() : base(@"VALRELIO.AppFrame.CascadeBillBase"){}
+
+		/// <summary>
+		/// 构造方法
+		/// </summary>
+		/// <param name="info"></param>
+		/// <param name="context"></param>
+		protected CascadeBillBase(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context){}
+
+		#endregion
+
+		#region 实体标识
+
+		/// <summary>
+		/// 实体唯一标识
+		/// </summary>
+		public VALRELIO.Runtime.DataObject.Entity.LongKey EntityKey
+		{
+			get { 
+			   VALRELIO.Runtime.DataObject.Entity.LongKey ek = new VALRELIO.Runtime.DataObject.Entity.LongKey(this.GetTypeName());
+			   ek.Value =  this.ID;
+			   return ek;}
+		}
+
+		#endregion
+
+	}
+}

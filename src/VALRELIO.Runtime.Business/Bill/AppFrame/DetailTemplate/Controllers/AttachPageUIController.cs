@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using VALRELIO.Runtime.WebUI.Controllers;
+using VALRELIO.Runtime.WebUI.Common;
+using VALRELIO.Runtime.WebUI.Direct;
+using VALRELIO.Runtime.Biz.Query;
+using VALRELIO.AppFrame.DetailTemplate.Entities;
+using VALRELIO.AppFrame.DetailTemplate.Services;
+using VALRELIO.Runtime.Businesses.Bill.Criterias;
+using VALRELIO.Runtime.Core.Loaders;
+
+namespace VALRELIO.AppFrame.DetailTemplate.Controllers
+{
+	/// <summary>
+	///Controller: Attach /// </summary>
+    [BusinessAttribute("VALRELIO.AppFrame.DetailTemplate.AttachPage",
+                MetadataRuntimeType.Design)]
+    [GeneratedAttribute]
+    [VersionAttribute("1.0.0.0")]
+	public class AttachPageUIController : PageUIController
+	{
+	     protected override Dictionary<string, string> DataItems
+        {
+            get
+            {
+                return new Dictionary<string, string>
+                {
+                    {"Attach",  "VALRELIO.AppFrame.Attach"}
+                };
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using VALRELIO.Runtime.WebUI.Controllers;
+using VALRELIO.Runtime.WebUI.Common;
+using VALRELIO.Runtime.WebUI.Direct;
+using VALRELIO.Runtime.Biz.Query;
+using VALRELIO.AppFrame.DictTemplate.Entities;
+using VALRELIO.AppFrame.DictTemplate.Services;
+using VALRELIO.Runtime.Businesses.Bill.Criterias;
+using VALRELIO.Runtime.Core.Loaders;
+
+namespace VALRELIO.AppFrame.DictTemplate.Controllers
+{
+    /// <summary>
+    /// Controller: 树杈字典参照页面 /// </summary>
+    [BusinessAttribute("VALRELIO.AppFrame.DictTemplate.CategoryTreeLookupPage",
+                MetadataRuntimeType.Design)]
+    [GeneratedAttribute]
+    [VersionAttribute("1.0.0.0")]
+    public class CategoryTreeLookupPageUIController : VALRELIO.AppFrame.Controllers.CategoryTreeLookupBasePageUIController
+    {
+        protected override Dictionary<string, string> DataItems
+        {
+            get
+            {
+                return new Dictionary<string, string>
+                    {
+                        {"customData",  ""},
+                        {"BaseQuery",  "VALRELIO.AppFrame.BaseQuery"}
+                        
+                    };
+            }
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace VALRELIO.AppFrame.BillTemplate.Controllers
+{
+    using VALRELIO.AppFrame.Controllers;
+    using VALRELIO.Runtime.Core.Loaders;
+    using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
+
+    [BusinessAttribute("VALRELIO.AppFrame.BillTemplate.AttachBillEditPage", MetadataRuntimeType.UIController), GeneratedAttribute, VersionAttribute("1.0.0.0")]
+    public class AttachBillEditPageUIController : BillBaseEditPageUIController
+    {
+        protected override Dictionary<string, string> DataItems
+        {
+            get
+            {
+                return new Dictionary<string, string>
+                {
+                    { 
+                        "Bill",
+                        "VALRELIO.AppFrame.BillTemplate.AttachBill"
+                    }
+                };
+            }
+        }
+    }
+}

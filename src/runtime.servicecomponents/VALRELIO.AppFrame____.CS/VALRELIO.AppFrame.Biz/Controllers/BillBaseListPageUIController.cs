@@ -1,0 +1,33 @@
+namespace VALRELIO.AppFrame.Controllers
+{
+    using VALRELIO.AppFrame.Services;
+    using VALRELIO.Runtime.Biz.Query;
+    using VALRELIO.Runtime.Biz.Service;
+    using VALRELIO.Runtime.Core.Loaders;
+    using VALRELIO.Runtime.WebUI.Direct;
+    using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
+
+    [BusinessAttribute("VALRELIO.AppFrame.BillBaseListPage", MetadataRuntimeType.UIController), VersionAttribute("1.0.0.0"), GeneratedAttribute]
+    public class BillBaseListPageUIController : BasePageUIController
+    {
+        [UIAction]
+        public void CascadeDelete(long id, string eneityType)
+        {
+            if (!string.IsNullOrEmpty(eneityType))
+            {
+                IBillBaseService service = (IBillBaseService) ServiceFactory.GetService(eneityType);
+                service.DeleteEntity(id);
+            }
+        }
+
+        protected override Dictionary<string, string> DataItems
+        {
+            get
+            {
+                Dictionary<string, string> dictionary = new Dictionary<string, string>();
+                return dictionary;
+            }
+        }
+    }
+}

@@ -1,0 +1,92 @@
+namespace VALRELIO.AppFrame.Controllers
+{
+    using VALRELIO.AppFrame.Services;
+    using VALRELIO.Runtime.Biz.Service;
+    using VALRELIO.Runtime.Common;
+    using VALRELIO.Runtime.Core.Loaders;
+    using VALRELIO.Runtime.DataObject;
+    using VALRELIO.Runtime.Metadata.Model.Entity;
+    using VALRELIO.Runtime.Metadata.Model.Query;
+    using VALRELIO.Runtime.WebUI.Direct;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
+
+    [BusinessAttribute("VALRELIO.AppFrame.BillEditPage", MetadataRuntimeType.UIController), VersionAttribute("1.0.0.0"), GeneratedAttribute]
+    public class BillEditPageUIController : BillBaseEditPageUIController
+    {
+        [UIAction]
+        public void SubmitByentityType(long id, string entityType)
+        {
+            if (!string.IsNullOrEmpty(entityType))
+            {
+                IBillService service = (IBillService) ServiceFactory.GetService(entityType);
+                if (service != null)
+                {
+                    service.Submit(id);
+                }
+            }
+        }
+
+        [UIAction]
+        public virtual void SubmitBills(long[] keys, string entityName)
+        {
+            string queryEntity = entityName;
+            IEntityInfo entityInfo = MetadataHelper.Instance.GetEntityInfo(entityName);
+            if (this.CheckIsQueryEntity(entityInfo))
+            {
+                queryEntity = ((QueryEntityInfo) entityInfo).EntityName;
+            }
+            ArrayList list = new ArrayList();
+            foreach (long num in keys)
+            {
+                try
+                {
+                    this.GetEntityService<IBillService>(queryEntity).Submit(num);
+                }
+                catch (Exception exception)
+                {
+                    list.Add(exception);
+                }
+            }
+            if (list.Count > 0)
+            {
+                if (list.Count > 1)
+                {
+                    throw this.GenBatchException((VALRELIOException[]) list.ToArray(typeof(VALRELIOException)), "批量异常");
+                }
+                throw ((VALRELIOException) list[0]);
+            }
+        }
+
+        [UIAction]
+        public string GetBillCode(string bizComponent, string entityType, bool bSave)
+        {
+            if (!string.IsNullOrEmpty(entityType))
+            {
+                IBillService service = (IBillService) ServiceFactory.GetService(entityType);
+                if (service != null)
+                {
+                    return service.GetBillCode(bizComponent, "", bSave, 0);
+                }
+                return "";
+            }
+            return "";
+        }
+
+        protected override Dictionary<string, string> DataItems
+        {
+            get
+            {
+                return new Dictionary<string, string>
+                {
+                    { 
+                        "Bill",
+                        "VALRELIO.AppFrame.Bill"
+                    }
+                };
+            }
+        }
+    }
+}
