@@ -124,7 +124,7 @@ namespace VALRELIO.AppFrame.Services
             string entityName=string.Empty;
             //根据实体获得：相对应的附件实体
             IPropertyInfo property = null;
-            property = Attach.GetEntityAttachmentLinkPropertyName(entityInfo, propertyInfos,ref entityName,ref attachtable);
+            property = Utils.Attach.GetEntityAttachmentLinkPropertyName(entityInfo, propertyInfos,ref entityName,ref attachtable);
             if (property != null && modifyPropertys.Contains(property.Name))
             {
                 bool? hasAttach=null;
@@ -143,6 +143,22 @@ namespace VALRELIO.AppFrame.Services
             return result;
         }
 
+        /// <summary>
+        /// 按附件关联属性统计附件数，判断单据是否已有附件；取不到附件表时返回null
+        /// </summary>
+        private bool? HasAttachment(ref TEntity entity, bool flag, IPropertyInfo linkProperty)
+        {
+            IEntityInfo entityInfo = MetadataEngineFactory.Engine.TryGetObject<IEntityInfo>(entity.GetTypeName());
+            string attachtable = string.Empty;
+            string entityName = string.Empty;
+            Utils.Attach.GetEntityAttachmentLinkPropertyName(entityInfo, new IPropertyInfo[] { linkProperty }, ref entityName, ref attachtable);
+            if (attachtable == string.Empty || entityName == string.Empty)
+            {
+                return null;
+            }
+            return AttachSqlUtils.SelectAttachListCount(attachtable, entityName, entity.ID, "default") > 0;
+        }
+
         [Generated]
         protected override long InsertBill(TEntity entity)
         {
@@ -150,7 +166,7 @@ namespace VALRELIO.AppFrame.Services
             IEntityInfo entityInfo = MetadataEngineFactory.Engine.TryGetObject<IEntityInfo>(entity.GetTypeName());
 
             IPropertyInfo[] properties = entityInfo.GetAllProperties();
-            IPropertyInfo property = Attach.GetEntityAttachmentLinkPropertyName(entityInfo, properties);
+            IPropertyInfo property = Utils.Attach.GetEntityAttachmentLinkPropertyName(entityInfo, properties);
             if (property != null)
             {
                 bool? hasAttach = HasAttachment(ref entity, false,property);

@@ -44,7 +44,7 @@ namespace VALRELIO.AppFrame.Controllers
             string attachtable = string.Empty;
             string entity = string.Empty;
             IPropertyInfo property = null;
-            property = Attach.GetEntityAttachmentLinkPropertyName(entityInfo, propertyInfos, ref entity, ref attachtable);
+            property = Utils.Attach.GetEntityAttachmentLinkPropertyName(entityInfo, propertyInfos, ref entity, ref attachtable);
 
             if (!string.IsNullOrEmpty(attachtable) && !string.IsNullOrEmpty(entity))
             {

@@ -202,7 +202,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             wk.Write(stream);
             stream.Flush();
             stream.Position = 0;
-            sheet.Dispose();
+            wk.Close();
             return stream;
         }
 
@@ -498,7 +498,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             wk.Write(stream);
             stream.Flush();
             stream.Position = 0;
-            sheet.Dispose();
+            wk.Close();
             return stream;
         }
 
@@ -1402,10 +1402,10 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             {
                 return;
             }
-            cellStyle.BorderBottom = global::NPOI.SS.UserModel.CellBorderType.THIN;
-            cellStyle.BorderTop = global::NPOI.SS.UserModel.CellBorderType.THIN;
-            cellStyle.BorderLeft = global::NPOI.SS.UserModel.CellBorderType.THIN;
-            cellStyle.BorderRight = global::NPOI.SS.UserModel.CellBorderType.THIN;
+            cellStyle.BorderBottom = global::NPOI.SS.UserModel.BorderStyle.Thin;
+            cellStyle.BorderTop = global::NPOI.SS.UserModel.BorderStyle.Thin;
+            cellStyle.BorderLeft = global::NPOI.SS.UserModel.BorderStyle.Thin;
+            cellStyle.BorderRight = global::NPOI.SS.UserModel.BorderStyle.Thin;
 
         }
 
@@ -1459,16 +1459,16 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             switch (className)
             {
                 case "Centered":
-                    cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.CENTER;
+                    cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.Center;
                     break;
                 case "Left":
-                    cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.LEFT;
+                    cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.Left;
                     break;
                 case "Right":
-                    cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.RIGHT;
+                    cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.Right;
                     break;
                 default:
-                    cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.CENTER;
+                    cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.Center;
                     break;
             }
         }

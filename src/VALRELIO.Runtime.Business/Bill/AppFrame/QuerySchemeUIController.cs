@@ -391,6 +391,18 @@ namespace VALRELIO.AppFrame.Controllers
             return 2052;
         }
 
+        /// <summary>
+        /// 取得多语言文本在当前会话语言下的值
+        /// </summary>
+        private string GetMultiLangText(MultilingualString text)
+        {
+            if (culInfo == null)
+            {
+                culInfo = System.Globalization.CultureInfo.GetCultureInfo(GetCulture());
+            }
+            return text == null ? string.Empty : text.GetValue(culInfo);
+        }
+
         #region Service相关方法
         /// <summary>
         /// 初始化服务
