@@ -111,6 +111,7 @@ namespace VALRELIO.Runtime.WebUI.Controllers
             return new ExtJsPager(pagedList.Entities.Cast<object>().ToArray(), pagedList.TotalCount);
         }
 
+        [Direct.UIAction]
         public virtual IWebUIPager MatchLookupField(string[][] matchValues) { return null; }
 
         public virtual bool MoveNode(long id, long pid, long targetId, string entityName)
@@ -118,6 +119,7 @@ namespace VALRELIO.Runtime.WebUI.Controllers
             return GetEntityService<ITreeService>(entityName).MoveNode(id, pid, targetId);
         }
 
+        [Direct.UIAction]
         public virtual IWebUIPager QueryByCriteria(QueryPlan queryPlan)
         {
             string entityName = queryPlan.QueryEntity;
