@@ -32,3 +32,121 @@ namespace Example
         }
     }
 }
+
+namespace Example
+{
+    using VALRELIO.AppFrame.Entities;
+
+    /// <summary>The query entity of the units dictionary, for lists and lookups.</summary>
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Query)]
+    public class UnitQuery : DictBaseQuery
+    {
+        public new const string METADATA_NAME = "Example.UnitQuery";
+        public UnitQuery() : base(METADATA_NAME) { }
+        protected UnitQuery(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    [Business("Example.UnitLookupPage", MetadataRuntimeType.Design)]
+    public class UnitLookupPageUIController : DictLookupPageUIController
+    {
+        protected override Dictionary<string, string> DataItems
+        {
+            get { return new Dictionary<string, string> { { "BaseQuery", UnitQuery.METADATA_NAME } }; }
+        }
+    }
+
+    /// <summary>Sales regions: a tree dictionary.</summary>
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Entity)]
+    public class Region : TreeDict
+    {
+        public new const string METADATA_NAME = "Example.Region";
+        public Region() : base(METADATA_NAME) { }
+        protected Region(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    public class RegionService : TreeDictService<Region>
+    {
+        public RegionService() : base(Region.METADATA_NAME) { }
+    }
+
+    [Business("Example.RegionListPage", MetadataRuntimeType.Design)]
+    public class RegionListPageUIController : TreeDictListPageUIController
+    {
+        protected override Dictionary<string, string> DataItems
+        {
+            get { return new Dictionary<string, string> { { "Region", Region.METADATA_NAME } }; }
+        }
+    }
+
+    /// <summary>Product categories (a category tree) and products (a category dictionary).</summary>
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Entity)]
+    public class ProductCategory : CategoryTree
+    {
+        public new const string METADATA_NAME = "Example.ProductCategory";
+        public ProductCategory() : base(METADATA_NAME) { }
+        protected ProductCategory(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    public class ProductCategoryService : CategoryTreeService<ProductCategory>
+    {
+        public ProductCategoryService() : base(ProductCategory.METADATA_NAME) { }
+    }
+
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Entity)]
+    public class Product : CategoryDict
+    {
+        public new const string METADATA_NAME = "Example.Product";
+        public Product() : base(METADATA_NAME) { }
+        protected Product(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    public class ProductService : CategoryDictService<Product>
+    {
+        public ProductService() : base(Product.METADATA_NAME) { }
+    }
+
+    [Business("Example.ProductEditPage", MetadataRuntimeType.Design)]
+    public class ProductEditPageUIController : CategoryDictEditPageUIController
+    {
+        protected override Dictionary<string, string> DataItems
+        {
+            get { return new Dictionary<string, string> { { "Product", Product.METADATA_NAME } }; }
+        }
+    }
+
+    /// <summary>Material categories and materials: a coded dictionary with its categories.</summary>
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Entity)]
+    public class MaterialCategory : CatDictCategory
+    {
+        public new const string METADATA_NAME = "Example.MaterialCategory";
+        public MaterialCategory() : base(METADATA_NAME) { }
+        protected MaterialCategory(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    public class MaterialCategoryService : CatDictCategoryService<MaterialCategory>
+    {
+        public MaterialCategoryService() : base(MaterialCategory.METADATA_NAME) { }
+    }
+
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Entity)]
+    public class Material : CatDict
+    {
+        public new const string METADATA_NAME = "Example.Material";
+        public Material() : base(METADATA_NAME) { }
+        protected Material(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    public class MaterialService : CatDictService<Material>
+    {
+        public MaterialService() : base(Material.METADATA_NAME) { }
+    }
+
+    [Business("Example.MaterialEditPage", MetadataRuntimeType.Design)]
+    public class MaterialEditPageUIController : CatDictEditPageUIController
+    {
+        protected override Dictionary<string, string> DataItems
+        {
+            get { return new Dictionary<string, string> { { "Material", Material.METADATA_NAME } }; }
+        }
+    }
+}

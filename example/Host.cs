@@ -19,6 +19,7 @@ using VALRELIO.Runtime.Serialization.Json;
 using VALRELIO.Runtime.WebUI.Controllers;
 using VALRELIO.Runtime.WebUI.Direct;
 using VALRELIO.Services.Coding.Engine;
+using VALRELIO.Services.Common.Controllers;
 using VALRELIO.Services.Identification;
 
 namespace Example
@@ -44,6 +45,11 @@ namespace Example
             }
             EntityStore.Close();
             CodingProducer.SetRule(Unit.METADATA_NAME, "U");
+            foreach (string grant in (Setting("Grants") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] part = grant.Split(':');
+                PermissionController.Grant(part[0], part[1], part[2]);
+            }
             SetSession();
         }
 
@@ -67,31 +73,38 @@ namespace Example
         {
             var pages = assemblies.SelectMany(a => a.GetTypes()).Where(t => typeof(PageUIController).IsAssignableFrom(t) && !t.IsAbstract).ToList();
             Func<Type, string> business = t => t.GetCustomAttributes(typeof(BusinessAttribute), false).Cast<BusinessAttribute>().Select(b => b.Name).FirstOrDefault();
-            return pages.FirstOrDefault(t => business(t) == page) ?? pages.FirstOrDefault(t => t.Name == page) ?? pages.FirstOrDefault(t => t.FullName == page)
-                ?? throw new ArgumentException("No page " + page);
+            return pages.FirstOrDefault(t => business(t) == page) ?? pages.FirstOrDefault(t => t.Name == page) ?? pages.FirstOrDefault(t => t.FullName == page);
         }
 
-        /// <summary>Calls a [UIAction] with arguments given as a JSON array (by position) or object (by name).</summary>
+        /// <summary>
+        /// Calls a [UIAction] of a page, or a method of the entity service registered for an entity name,
+        /// with arguments given as a JSON array (by position) or object (by name).
+        /// </summary>
         public static object Call(string page, string action, string jsonArgs)
         {
-            var controller = (PageUIController)Activator.CreateInstance(FindPage(page));
+            Type pageType = FindPage(page);
+            object target = pageType != null ? Activator.CreateInstance(pageType) : ServiceFactory.GetService(page)
+                ?? throw new ArgumentException("No page or entity service " + page);
+            var candidates = pageType != null
+                ? pageType.GetMethods().Where(m => m.IsDefined(typeof(UIActionAttribute), true))
+                : target.GetType().GetInterfaces().SelectMany(i => i.GetMethods());
+            var items = pageType != null ? ((PageUIController)target).GetDataItems().Values : new[] { page };
             JToken args = string.IsNullOrWhiteSpace(jsonArgs) ? new JArray() : JToken.Parse(jsonArgs);
             int count = args is JArray ? ((JArray)args).Count : ((JObject)args).Count;
-            var method = controller.GetType().GetMethods()
-                .Where(m => m.Name.Equals(action, StringComparison.OrdinalIgnoreCase) && m.IsDefined(typeof(UIActionAttribute), true))
+            var method = candidates.Where(m => m.Name.Equals(action, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(m => Math.Abs(m.GetParameters().Length - count)).FirstOrDefault()
-                ?? throw new ArgumentException(page + " has no UI action " + action);
+                ?? throw new ArgumentException(page + " has no action " + action);
             var parameters = method.GetParameters();
             var values = new object[parameters.Length];
             for (int i = 0; i < parameters.Length; i++)
             {
                 JToken arg = args is JArray ? (i < count ? args[i] : null) : ((JObject)args)[parameters[i].Name];
                 values[i] = arg == null || arg.Type == JTokenType.Null ? (parameters[i].HasDefaultValue ? parameters[i].DefaultValue : null)
-                    : Convert(arg, parameters[i].ParameterType, controller);
+                    : Convert(arg, parameters[i].ParameterType, items);
             }
             try
             {
-                return method.Invoke(controller, values);
+                return method.Invoke(target, values);
             }
             catch (TargetInvocationException e)
             {
@@ -99,21 +112,44 @@ namespace Example
             }
         }
 
-        private static object Convert(JToken arg, Type type, PageUIController controller)
+        /// <summary>
+        /// Turns a JSON argument into the parameter type. An entity is given as an object of its properties
+        /// (or as its key alone): its class is named by "$entity", else by the page's data items, else it is
+        /// the one registered class of that type. Given with its key, it starts from the stored entity, so
+        /// that the properties given are its changes.
+        /// </summary>
+        private static object Convert(JToken arg, Type type, IEnumerable<string> items)
         {
             if (!typeof(IEntity).IsAssignableFrom(type)) return JSONHelper.DeserializeToObject(arg.ToString(Newtonsoft.Json.Formatting.None), type);
-            var json = (JObject)arg;
-            string name = (string)json["$entity"] ?? controller.GetDataItems().Values
-                .FirstOrDefault(n => { var t = MetadataHelper.Instance.GetConcreteType(n); return t != null && type.IsAssignableFrom(t); })
-                ?? throw new ArgumentException("The page names no entity of type " + type.Name);
-            var entity = EntityFactory.CreateEntity(name);
-            var properties = MetadataHelper.Instance.GetEntityInfo(name).GetAllProperties().Cast<PersistentPropertyInfo>();
+            var json = arg as JObject ?? new JObject();
+            Func<string, bool> fits = n => { var t = MetadataHelper.Instance.GetConcreteType(n); return t != null && type.IsAssignableFrom(t); };
+            string name = (string)json["$entity"] ?? items.FirstOrDefault(fits)
+                ?? MetadataHelper.Instance.AllEntities.Select(i => i.FullName).SingleOrDefault(fits)
+                ?? throw new ArgumentException("No entity class of type " + type.Name + " to convert to");
+            var info = (EntityInfoBase)MetadataHelper.Instance.GetEntityInfo(name);
+            JToken key = arg is JObject ? json[info.KeyProperty.Name] : arg;
+            IEntity entity = null;
+            if (key != null && info is PersistentEntityInfo)
+                entity = (IEntity)((IQueryService)ServiceFactory.GetService(name))?.GetEntityList(KeyCriteria(info, key.ToObject<long>())).Cast<object>().FirstOrDefault();
+            if (entity == null)
+            {
+                entity = EntityFactory.CreateEntity(name);
+                if (!(arg is JObject)) entity.Set(info.KeyProperty.Name, key.ToObject<long>());
+            }
             foreach (var property in json.Properties().Where(p => p.Name != "$entity"))
             {
-                var info = properties.FirstOrDefault(p => p.Name == property.Name) ?? throw new ArgumentException(name + " has no property " + property.Name);
-                entity.Set(info.Name, Convert(property.Value, info.ClrProperty.PropertyType, controller));
+                var p = info.GetAllProperties().Cast<PersistentPropertyInfo>().FirstOrDefault(x => x.Name == property.Name)
+                    ?? throw new ArgumentException(name + " has no property " + property.Name);
+                entity.Set(p.Name, property.Value.Type == JTokenType.Null ? null : Convert(property.Value, p.ClrProperty.PropertyType, items));
             }
             return entity;
+        }
+
+        private static VALRELIO.Runtime.Biz.Query.Criteria KeyCriteria(EntityInfoBase info, long key)
+        {
+            var criteria = new VALRELIO.Runtime.Biz.Query.Criteria();
+            criteria.SetFilter(VALRELIO.Runtime.Biz.Query.Filter.Equal(info.KeyProperty.Name, key));
+            return criteria;
         }
     }
 }

@@ -126,9 +126,11 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
         {
             return properties ?? (properties = ClrType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.GetIndexParameters().Length == 0 && p.CanRead && p.CanWrite && p.DeclaringType != typeof(object))
-                .GroupBy(p => p.Name).Select(g => g.First())
+                .GroupBy(p => p.Name).Select(g => g.OrderByDescending(p => Depth(p.DeclaringType)).First())
                 .Select(p => PersistentPropertyInfo.Create(this, p)).ToArray());
         }
+
+        private static int Depth(Type type) { int depth = 0; for (; type != null; type = type.BaseType) depth++; return depth; }
 
         public PersistentPropertyInfo KeyProperty
         {

@@ -184,7 +184,8 @@ namespace VALRELIO.Services.Common.Controllers
         public static void Grant(string bizComponentName, string authItemName, string userId)
         {
             EnsureTable();
-            EntityStore.Execute("INSERT INTO PermissionGrant VALUES (@c, @a, @u)", new Dictionary<string, object> { { "c", bizComponentName }, { "a", authItemName }, { "u", userId } });
+            EntityStore.Execute("INSERT INTO PermissionGrant SELECT @c, @a, @u WHERE NOT EXISTS (SELECT 1 FROM PermissionGrant WHERE BizComponent = @c AND AuthItem = @a AND UserID = @u)",
+                new Dictionary<string, object> { { "c", bizComponentName }, { "a", authItemName }, { "u", userId } });
         }
 
         public bool AuthItemDemandById(string bizComponentName, string authItemName, object id)

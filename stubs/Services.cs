@@ -118,6 +118,29 @@ namespace VALRELIO.Runtime.Biz.Service
         protected VALRELIOEntityService(string entityName) : base(entityName) { }
     }
 
+    /// <summary>Reads a query entity: the rows of its entity, as query-entity objects.</summary>
+    public class QueryEntityService : IQueryService
+    {
+        private readonly string queryEntityName;
+
+        public QueryEntityService(string queryEntityName) { this.queryEntityName = queryEntityName; }
+
+        public bool ExistByCriteria(Criteria criteria) { return GetEntityListCount(criteria) > 0; }
+
+        public IList GetEntityList(Criteria criteria)
+        {
+            return EntityStore.Select(queryEntityName, criteria == null ? null : criteria.Filter, criteria == null ? null : criteria.Sorts, 0, 0);
+        }
+
+        public int GetEntityListCount(Criteria criteria) { return EntityStore.Count(queryEntityName, criteria == null ? null : criteria.Filter); }
+
+        public IPagedList GetPagedEntityList(Criteria criteria, int pageSize, int pageIndex, bool getTotalCount)
+        {
+            var page = EntityStore.Select(queryEntityName, criteria == null ? null : criteria.Filter, criteria == null ? null : criteria.Sorts, pageSize, pageIndex);
+            return new PagedList<IEntity>(page, getTotalCount ? GetEntityListCount(criteria) : page.Count, pageSize, pageIndex);
+        }
+    }
+
     /// <summary>Finds services: the host registers the loaded assemblies with <see cref="Register"/>.</summary>
     public static class ServiceFactory
     {
@@ -147,7 +170,11 @@ namespace VALRELIO.Runtime.Biz.Service
         public static IService GetService(string entityOrServiceName)
         {
             IService service;
-            return entityOrServiceName != null && byName.TryGetValue(entityOrServiceName, out service) ? service : null;
+            if (entityOrServiceName == null) return null;
+            if (!byName.TryGetValue(entityOrServiceName, out service)
+                && DataObject.MetadataHelper.Instance.GetEntityInfo(entityOrServiceName) is Metadata.Model.Query.QueryEntityInfo)
+                byName[entityOrServiceName] = service = new QueryEntityService(entityOrServiceName);
+            return service;
         }
 
         public static T GetService<T>() { return all.OfType<T>().FirstOrDefault(); }
@@ -162,12 +189,79 @@ namespace VALRELIO.Runtime.Biz.Service.Tree
         bool MoveNode(long id, long pid, long targetId);
     }
 
+    /// <summary>Tree nodes keep PID, Level (roots 1), FullCode (the parent's, "." and the code), OrderNo among siblings and IsLeaf.</summary>
     public abstract class TreeService<TEntity> : BaseEntityService<long, TEntity>, ITreeService where TEntity : BaseTree
     {
         protected TreeService(string entityName) : base(entityName) { }
 
-        public IList QueryFromRoot(int queryLevel, Filter filter) { throw new NotImplementedException("QueryFromRoot: the tree-dictionary issue"); }
+        private List<TEntity> Children(long pid)
+        {
+            var criteria = new Criteria();
+            criteria.SetFilter(Filter.Equal("PID", pid));
+            return GetEntityList(criteria.AddSort("OrderNo", true)).ToList();
+        }
 
-        public bool MoveNode(long id, long pid, long targetId) { throw new NotImplementedException("MoveNode: the tree-dictionary issue"); }
+        protected override long InsertEntity(TEntity entity)
+        {
+            TEntity parent = entity.PID > 0 ? GetEntity(entity.PID) : null;
+            if (entity.PID > 0 && parent == null) throw new Common.VALRELIOCommonException("The parent node " + entity.PID + " does not exist");
+            entity.PID = parent == null ? 0 : parent.ID;
+            entity.Level = parent == null ? 1 : parent.Level + 1;
+            if (string.IsNullOrEmpty(entity.FullCode)) entity.FullCode = parent == null ? entity.Code : parent.FullCode + "." + entity.Code;
+            if (entity.OrderNo == 0) entity.OrderNo = Children(entity.PID).Count + 1;
+            entity.IsLeaf = true;
+            if (parent != null && parent.IsLeaf) { parent.IsLeaf = false; base.SaveChanges(parent); }
+            return base.InsertEntity(entity);
+        }
+
+        public IList QueryFromRoot(int queryLevel, Filter filter)
+        {
+            var criteria = new Criteria();
+            criteria.SetFilter(queryLevel > 0 ? Filter.New("Level", OperatorType.LessThanOrEqual, queryLevel, null) & filter : filter);
+            return (IList)GetEntityList(criteria.AddSort("Level", true).AddSort("OrderNo", true));
+        }
+
+        /// <summary>Moves a node under pid, before the sibling targetId (at the end when there is none), with its subtree.</summary>
+        public bool MoveNode(long id, long pid, long targetId)
+        {
+            TEntity node = GetEntity(id);
+            TEntity parent = pid > 0 ? GetEntity(pid) : null;
+            if (node == null || (pid > 0 && parent == null)) throw new Common.VALRELIOCommonException("The node " + id + " or its new parent " + pid + " does not exist");
+            for (TEntity p = parent; p != null; p = p.PID > 0 ? GetEntity(p.PID) : null)
+                if (p.ID == id) throw new Common.VALRELIOCommonException("A node cannot move under itself");
+            long oldPid = node.PID;
+            var siblings = Children(pid).Where(n => n.ID != id).ToList();
+            int at = siblings.FindIndex(n => n.ID == targetId);
+            siblings.Insert(at < 0 ? siblings.Count : at, node);
+            node.PID = pid;
+            Relocate(node, parent);
+            Renumber(siblings);
+            if (oldPid != pid)
+            {
+                var left = Children(oldPid);
+                Renumber(left);
+                TEntity oldParent = oldPid > 0 ? GetEntity(oldPid) : null;
+                if (oldParent != null && left.Count == 0) { oldParent.IsLeaf = true; base.SaveChanges(oldParent); }
+                if (parent != null && parent.IsLeaf) { parent.IsLeaf = false; base.SaveChanges(parent); }
+            }
+            return true;
+        }
+
+        private void Relocate(TEntity node, TEntity parent)
+        {
+            node.Level = parent == null ? 1 : parent.Level + 1;
+            node.FullCode = parent == null ? node.Code : parent.FullCode + "." + node.Code;
+            base.SaveChanges(node);
+            foreach (TEntity child in Children(node.ID)) Relocate(child, node);
+        }
+
+        private void Renumber(List<TEntity> siblings)
+        {
+            for (int i = 0; i < siblings.Count; i++)
+            {
+                siblings[i].OrderNo = i + 1;
+                base.SaveChanges(siblings[i]);
+            }
+        }
     }
 }

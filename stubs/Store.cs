@@ -172,11 +172,14 @@ namespace VALRELIO.Runtime.DataService
             return count;
         }
 
+        /// <summary>Deletes a stored entity; one that is not stored is an error.</summary>
         public static int Delete(string entityName, long key)
         {
             var info = Info(entityName);
             EnsureTable(info);
-            return Execute("DELETE FROM [" + info.TableName + "] WHERE [" + info.KeyProperty.ColumnName + "] = @key", new Dictionary<string, object> { { "key", key } });
+            int count = Execute("DELETE FROM [" + info.TableName + "] WHERE [" + info.KeyProperty.ColumnName + "] = @key", new Dictionary<string, object> { { "key", key } });
+            if (count == 0) throw new Common.VALRELIOCommonException(entityName + " " + key + " does not exist");
+            return count;
         }
 
         private static string Where(EntityInfoBase info, Filter filter, Dictionary<string, object> parameters)
@@ -198,7 +201,7 @@ namespace VALRELIO.Runtime.DataService
                     return column + " IN (" + string.Join(", ", items.Select((v, i) => { parameters[name + "_" + i] = v; return "@" + name + "_" + i; })) + ")";
             }
             if (filter.Value == null) return column + (filter.Operator == OperatorType.NotEqual ? " IS NOT NULL" : " IS NULL");
-            parameters[name] = filter.Value;
+            parameters[name] = filter.Value is string && property.ClrProperty.PropertyType == typeof(bool) ? (object)bool.Parse((string)filter.Value) : filter.Value;
             string op;
             switch (filter.Operator)
             {
@@ -213,8 +216,16 @@ namespace VALRELIO.Runtime.DataService
             return column + op + "@" + name;
         }
 
+        /// <summary>The entity whose table an entity reads: a query entity reads its entity's table.</summary>
+        private static EntityInfoBase Source(EntityInfoBase info)
+        {
+            var query = info as Metadata.Model.Query.QueryEntityInfo;
+            return query == null ? info : Info(query.EntityName);
+        }
+
         private static string From(EntityInfoBase info, Filter filter, Dictionary<string, object> parameters)
         {
+            info = Source(info);
             EnsureTable(info);
             return " FROM [" + info.TableName + "] WHERE " + Where(info, filter, parameters);
         }
@@ -225,7 +236,7 @@ namespace VALRELIO.Runtime.DataService
             var parameters = new Dictionary<string, object>();
             var sql = new StringBuilder("SELECT *" + From(info, filter, parameters));
             var order = (sorts ?? Enumerable.Empty<KeyValuePair<string, bool>>()).Select(s => "[" + s.Key + "]" + (s.Value ? " ASC" : " DESC")).ToList();
-            order.Add("[" + info.KeyProperty.ColumnName + "] ASC");
+            order.Add("[" + Source(info).KeyProperty.ColumnName + "] ASC");
             sql.Append(" ORDER BY " + string.Join(", ", order));
             if (pageSize > 0) sql.Append(" LIMIT " + pageSize + " OFFSET " + pageSize * Math.Max(pageIndex, 0));
             var rows = new List<Dictionary<string, object>>();

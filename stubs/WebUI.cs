@@ -7,8 +7,6 @@ using System.Linq;
 using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Runtime.Biz.Service;
 using VALRELIO.Runtime.Biz.Service.Tree;
-using VALRELIO.Runtime.DataObject;
-using VALRELIO.Runtime.Metadata.Model.Query;
 using VALRELIO.Runtime.UI.ExtJS;
 using VALRELIO.Runtime.WebUI.Query;
 
@@ -122,10 +120,7 @@ namespace VALRELIO.Runtime.WebUI.Controllers
         [Direct.UIAction]
         public virtual IWebUIPager QueryByCriteria(QueryPlan queryPlan)
         {
-            string entityName = queryPlan.QueryEntity;
-            var queryInfo = MetadataHelper.Instance.GetEntityInfo(entityName) as QueryEntityInfo;
-            if (queryInfo != null) entityName = queryInfo.EntityName;
-            var service = GetEntityService<IQueryService>(entityName);
+            var service = GetEntityService<IQueryService>(queryPlan.QueryEntity);
             return GetPager(service.GetPagedEntityList(new CriteriaBuilder(queryPlan).ToCriteria(), queryPlan.Size, queryPlan.Index, true));
         }
     }
