@@ -150,3 +150,112 @@ namespace Example
         }
     }
 }
+
+namespace Example
+{
+    using VALRELIO.AppFrame.BillTemplate.Controllers;
+    using VALRELIO.AppFrame.BillTemplate.Entities;
+    using VALRELIO.AppFrame.BillTemplate.Services;
+    using VALRELIO.AppFrame.Controllers;
+    using VALRELIO.AppFrame.Entities;
+    using VALRELIO.AppFrame.Services;
+    using VALRELIO.Runtime.Biz.Service;
+    using VALRELIO.Runtime.DataObject.Extensions;
+    using VALRELIO.Runtime.Metadata.Model;
+
+    /// <summary>Expense bills, with their attachments.</summary>
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Entity)]
+    public class Expense : Bill
+    {
+        public new const string METADATA_NAME = "Example.Expense";
+        public Expense() : base(METADATA_NAME) { }
+        protected Expense(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+        /// <summary>The attachment link: attachment rows whose ExpenseID is this bill's ID.</summary>
+        [ExtData("RelationColumn", "ExpenseID")]
+        public ExpenseAttach Attachment
+        {
+            get { return (ExpenseAttach)this.GetEntity("Attachment"); }
+            set { this.SetEntity("Attachment", value); }
+        }
+    }
+
+    public class ExpenseService : BillService<Expense>
+    {
+        public ExpenseService() : base(Expense.METADATA_NAME) { }
+    }
+
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Entity)]
+    public class ExpenseAttach : Attach
+    {
+        public new const string METADATA_NAME = "Example.ExpenseAttach";
+        public ExpenseAttach() : base(METADATA_NAME) { }
+        protected ExpenseAttach(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        public long ExpenseID { get { return this.GetLong("ExpenseID"); } set { this.SetLong("ExpenseID", value); } }
+    }
+
+    public class ExpenseAttachService : AttachService<ExpenseAttach>
+    {
+        public ExpenseAttachService() : base(ExpenseAttach.METADATA_NAME) { }
+    }
+
+    [Business("Example.ExpenseEditPage", MetadataRuntimeType.Design)]
+    public class ExpenseEditPageUIController : BillEditPageUIController
+    {
+        protected override Dictionary<string, string> DataItems
+        {
+            get { return new Dictionary<string, string> { { "Expense", Expense.METADATA_NAME } }; }
+        }
+    }
+
+    [Business("Example.ExpenseListPage", MetadataRuntimeType.Design)]
+    public class ExpenseListPageUIController : BillListPageUIController
+    {
+        public override IBillService getBillService()
+        {
+            return (IBillService)ServiceFactory.GetService(Expense.METADATA_NAME);
+        }
+
+        protected override Dictionary<string, string> DataItems
+        {
+            get { return new Dictionary<string, string> { { "Expense", Expense.METADATA_NAME } }; }
+        }
+    }
+
+    /// <summary>Projects: a cascade bill, whose child bills point to their parent by PID.</summary>
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Entity)]
+    public class Project : CascadeBill
+    {
+        public new const string METADATA_NAME = "Example.Project";
+        public Project() : base(METADATA_NAME) { }
+        protected Project(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    public class ProjectService : CascadeBillService<Project>
+    {
+        public ProjectService() : base(Project.METADATA_NAME) { }
+    }
+
+    [Business("Example.ProjectEditPage", MetadataRuntimeType.Design)]
+    public class ProjectEditPageUIController : VALRELIO.AppFrame.BillTemplate.Controllers.CascadeBillEditPageUIController
+    {
+        protected override Dictionary<string, string> DataItems
+        {
+            get { return new Dictionary<string, string> { { "Project", Project.METADATA_NAME } }; }
+        }
+    }
+
+    [Business("Example.ProjectListPage", MetadataRuntimeType.Design)]
+    public class ProjectListPageUIController : VALRELIO.AppFrame.BillTemplate.Controllers.CascadeBillListPageUIController
+    {
+        public override IBillService getBillService()
+        {
+            return (IBillService)ServiceFactory.GetService(Project.METADATA_NAME);
+        }
+
+        protected override Dictionary<string, string> DataItems
+        {
+            get { return new Dictionary<string, string> { { "Project", Project.METADATA_NAME } }; }
+        }
+    }
+}

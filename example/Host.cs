@@ -45,6 +45,7 @@ namespace Example
             }
             EntityStore.Close();
             CodingProducer.SetRule(Unit.METADATA_NAME, "U");
+            CodingProducer.SetRule(Expense.METADATA_NAME, "EX");
             foreach (string grant in (Setting("Grants") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] part = grant.Split(':');

@@ -289,11 +289,44 @@ namespace VALRELIO.Runtime.NamedSql
         T QueryForObject<T>(object parameterObject);
     }
 
+    /// <summary>
+    /// Named SQL statements: embedded XML resources of the loaded assemblies, &lt;sqlMap namespace="N"&gt; with
+    /// elements id="S" (statement "N.S"). $Name$ is replaced by the parameter's text, #Name# is a parameter.
+    /// </summary>
     public static class NamedSqlUtils
     {
+        private class Executor : ISqlStatementExecutor
+        {
+            private readonly string sql;
+            public Executor(string sql) { this.sql = sql; }
+
+            private string Prepare(object parameterObject, Dictionary<string, object> parameters)
+            {
+                var values = (IDictionary<string, object>)parameterObject;
+                string text = System.Text.RegularExpressions.Regex.Replace(sql, @"\$(\w+)\$", m => Convert.ToString(values[m.Groups[1].Value]));
+                return System.Text.RegularExpressions.Regex.Replace(text, @"#(\w+)#", m => { parameters[m.Groups[1].Value] = values[m.Groups[1].Value]; return "@" + m.Groups[1].Value; });
+            }
+
+            public IList<T> QueryForList<T>(object parameterObject)
+            {
+                var parameters = new Dictionary<string, object>();
+                return DataService.EntityStore.Query<T>(Prepare(parameterObject, parameters), parameters);
+            }
+
+            public T QueryForObject<T>(object parameterObject) { return QueryForList<T>(parameterObject).FirstOrDefault(); }
+        }
+
         public static ISqlStatementExecutor GetExecutor(string dataSourceName, string statementId)
         {
-            throw new NotImplementedException("Named SQL: the bills and attachments issue");
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
+                foreach (string resource in assembly.GetManifestResourceNames().Where(r => r.EndsWith(".xml")))
+                {
+                    var map = System.Xml.Linq.XDocument.Load(assembly.GetManifestResourceStream(resource)).Root;
+                    if (map.Name.LocalName != "sqlMap") continue;
+                    var statement = map.Descendants().FirstOrDefault(e => (string)map.Attribute("namespace") + "." + (string)e.Attribute("id") == statementId);
+                    if (statement != null) return new Executor(statement.Value.Trim());
+                }
+            throw new ArgumentException("No named SQL statement " + statementId);
         }
     }
 }

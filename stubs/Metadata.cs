@@ -119,7 +119,8 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
         public MetadataRuntimeType RuntimeType { get; private set; }
         public DataObject.MultilingualString Alias { get; private set; }
         public IExtendData ExtData { get; private set; }
-        public string ParentEntityName { get; private set; }
+        /// <summary>The nearest base class's entity name, "" when there is none.</summary>
+        public string ParentEntityName { get; private set; } = string.Empty;
         public string TableName { get { return FullName.Replace('.', '_'); } }
 
         public IPropertyInfo[] GetAllProperties()
@@ -201,7 +202,7 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
         public bool IsSortable { get { return !(this is LinkPropertyInfo); } }
     }
 
-    /// <summary>Relation of a link (reference) property: the column that holds the referenced key.</summary>
+    /// <summary>Relation of a link property: its column, or the one named by ExtData "RelationColumn" (a column of the linked entity).</summary>
     public class RelationInfo
     {
         public string ColumnName { get; internal set; }
@@ -209,7 +210,7 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
 
     public class LinkPropertyInfo : PersistentPropertyInfo
     {
-        public RelationInfo Relation { get { return new RelationInfo { ColumnName = ColumnName }; } }
+        public RelationInfo Relation { get { return new RelationInfo { ColumnName = ExtData.GetValue("RelationColumn") ?? ColumnName }; } }
     }
 }
 

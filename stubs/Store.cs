@@ -145,12 +145,14 @@ namespace VALRELIO.Runtime.DataService
             var info = Info(entityName);
             EnsureTable(info);
             var key = info.KeyProperty;
-            var values = Columns(info).Where(p => p != key && ((EntityBase)entity).HasValue(p.Name)).ToDictionary(p => p.ColumnName, p => entity.Get(p.Name));
+            bool keyGiven = Convert.ToInt64(entity.Get(key.Name) ?? 0L) != 0;
+            var values = Columns(info).Where(p => (p != key || keyGiven) && ((EntityBase)entity).HasValue(p.Name)).ToDictionary(p => p.ColumnName, p => entity.Get(p.Name));
             string sql = values.Count == 0 ? "INSERT INTO [" + info.TableName + "] DEFAULT VALUES"
                 : "INSERT INTO [" + info.TableName + "] (" + string.Join(", ", values.Keys.Select(c => "[" + c + "]")) + ") VALUES (" + string.Join(", ", values.Keys.Select(c => "@" + c)) + ")";
             Execute(sql, values);
             long id;
             using (var command = Command("SELECT last_insert_rowid()")) id = Convert.ToInt64(command.ExecuteScalar());
+            if (keyGiven) id = Convert.ToInt64(entity.Get(key.Name));
             entity.Set(key.Name, id);
             ((EntityBase)entity).AcceptChanges();
             return id;
@@ -239,29 +241,47 @@ namespace VALRELIO.Runtime.DataService
             order.Add("[" + Source(info).KeyProperty.ColumnName + "] ASC");
             sql.Append(" ORDER BY " + string.Join(", ", order));
             if (pageSize > 0) sql.Append(" LIMIT " + pageSize + " OFFSET " + pageSize * Math.Max(pageIndex, 0));
+            var rows = Rows(sql.ToString(), parameters);
+            return rows.Select(row => ToEntity(info, row)).ToList();
+        }
+
+        private static IEntity ToEntity(EntityInfoBase info, Dictionary<string, object> row)
+        {
+            var entity = (IEntity)Activator.CreateInstance(info.ClrType);
+            foreach (PersistentPropertyInfo p in Columns(info))
+            {
+                object value;
+                if (row.TryGetValue(p.ColumnName, out value)) entity.Set(p.Name, FromDb(p, value));
+            }
+            ((EntityBase)entity).AcceptChanges();
+            return entity;
+        }
+
+        private static List<Dictionary<string, object>> Rows(string sql, IDictionary<string, object> parameters)
+        {
             var rows = new List<Dictionary<string, object>>();
-            using (var command = Command(sql.ToString(), parameters))
+            using (var command = Command(sql, parameters))
             using (IDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
-                    var row = new Dictionary<string, object>();
+                    var row = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                     for (int i = 0; i < reader.FieldCount; i++) row[reader.GetName(i)] = reader.GetValue(i);
                     rows.Add(row);
                 }
-            var type = MetadataHelper.Instance.GetConcreteType(entityName);
-            var result = new List<IEntity>();
-            foreach (var row in rows)
+            return rows;
+        }
+
+        /// <summary>Runs a query: rows as entities of T (by column name), or T from each row's first column.</summary>
+        public static List<T> Query<T>(string sql, IDictionary<string, object> parameters)
+        {
+            foreach (var entity in MetadataHelper.Instance.AllEntities.OfType<PersistentEntityInfo>().Where(i => !i.ClrType.IsAbstract)) EnsureTable(entity);
+            var rows = Rows(sql, parameters);
+            if (typeof(IEntity).IsAssignableFrom(typeof(T)))
             {
-                var entity = (IEntity)Activator.CreateInstance(type);
-                foreach (PersistentPropertyInfo p in Columns(info))
-                {
-                    object value;
-                    if (row.TryGetValue(p.ColumnName, out value)) entity.Set(p.Name, FromDb(p, value));
-                }
-                ((EntityBase)entity).AcceptChanges();
-                result.Add(entity);
+                var info = MetadataHelper.Instance.AllEntities.First(i => i.ClrType == typeof(T));
+                return rows.Select(row => (T)ToEntity(info, row)).ToList();
             }
-            return result;
+            return rows.Select(row => (T)Convert.ChangeType(row.Values.First(), typeof(T), CultureInfo.InvariantCulture)).ToList();
         }
 
         public static int Count(string entityName, Filter filter)
