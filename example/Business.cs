@@ -6,6 +6,9 @@ using VALRELIO.AppFrame.DictTemplate.Controllers;
 using VALRELIO.AppFrame.DictTemplate.Entities;
 using VALRELIO.AppFrame.DictTemplate.Services;
 using VALRELIO.Runtime.Core.Loaders;
+using VALRELIO.Runtime.DataObject.Enums;
+using VALRELIO.Runtime.DataObject.Extensions;
+using VALRELIO.Runtime.Metadata.Model;
 
 namespace Example
 {
@@ -16,6 +19,20 @@ namespace Example
         public new const string METADATA_NAME = "Example.Unit";
         public Unit() : base(METADATA_NAME) { }
         protected Unit(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        public UnitKind Kind { get { return (UnitKind)Get("Kind"); } set { Set("Kind", value); } }
+        public bool IsBase { get { return this.GetBoolean("IsBase"); } set { this.SetBoolean("IsBase", value); } }
+    }
+
+    /// <summary>What a unit measures.</summary>
+    [Serializable, Business(METADATA_NAME, MetadataRuntimeType.Enumeration)]
+    public class UnitKind : VALRELIOEnum
+    {
+        public const string METADATA_NAME = "Example.UnitKind";
+        private UnitKind(string name, string value) : base(METADATA_NAME, name, value, false) { }
+        protected UnitKind(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        public static readonly UnitKind Mass = new UnitKind("Mass", "0");
+        public static readonly UnitKind Length = new UnitKind("Length", "1");
+        public static readonly UnitKind Volume = new UnitKind("Volume", "2");
     }
 
     public class UnitService : DictService<Unit>
@@ -44,6 +61,12 @@ namespace Example
         public new const string METADATA_NAME = "Example.UnitQuery";
         public UnitQuery() : base(METADATA_NAME) { }
         protected UnitQuery(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        [ExtData("OrderNum", "3")]
+        public UnitKind Kind { get { return (UnitKind)Get("Kind"); } set { Set("Kind", value); } }
+        [ExtData("OrderNum", "4")]
+        public bool IsBase { get { return this.GetBoolean("IsBase"); } set { this.SetBoolean("IsBase", value); } }
+        [ExtData("OrderNum", "5")]
+        public DateTime LastUpdateTime { get { return this.GetDateTime("LastUpdateTime"); } set { this.SetDateTime("LastUpdateTime", value); } }
     }
 
     [Business("Example.UnitLookupPage", MetadataRuntimeType.Design)]

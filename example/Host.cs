@@ -2,7 +2,6 @@
 // sets the session, routes "page action json-args" to the [UIAction] method and returns its result.
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json.Linq;
@@ -28,11 +27,7 @@ namespace Example
     {
         private static Assembly[] assemblies;
 
-        /// <summary>A setting: environment APPFRAME_NAME first, then the program's .config file.</summary>
-        public static string Setting(string name)
-        {
-            return Environment.GetEnvironmentVariable("APPFRAME_" + name.ToUpperInvariant()) ?? ConfigurationManager.AppSettings[name];
-        }
+        private static string Setting(string name) { return PlatformSettings.Get(name); }
 
         /// <summary>Loads AppFrame and the business application once, opens the database and sets the session.</summary>
         public static void Start()
@@ -121,6 +116,11 @@ namespace Example
         /// </summary>
         private static object Convert(JToken arg, Type type, IEnumerable<string> items)
         {
+            if (typeof(VALRELIO.Runtime.DataObject.Enums.VALRELIOEnum).IsAssignableFrom(type))
+            {
+                string enumName = type.GetCustomAttributes(typeof(BusinessAttribute), false).Cast<BusinessAttribute>().First().Name;
+                return VALRELIO.Runtime.DataObject.Enums.EnumFactory.Parse(enumName, (string)arg) ?? VALRELIO.Runtime.DataObject.Enums.EnumFactory.ValueOf(enumName, (string)arg);
+            }
             if (!typeof(IEntity).IsAssignableFrom(type)) return JSONHelper.DeserializeToObject(arg.ToString(Newtonsoft.Json.Formatting.None), type);
             var json = arg as JObject ?? new JObject();
             Func<string, bool> fits = n => { var t = MetadataHelper.Instance.GetConcreteType(n); return t != null && type.IsAssignableFrom(t); };

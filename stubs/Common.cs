@@ -98,6 +98,15 @@ namespace VALRELIO.Runtime.Common.Context
         public string BizComponentName { get; set; }
     }
 
+    /// <summary>The platform's settings: environment variable APPFRAME_NAME first, then the program's .config appSettings.</summary>
+    public static class PlatformSettings
+    {
+        public static string Get(string name)
+        {
+            return Environment.GetEnvironmentVariable("APPFRAME_" + name.ToUpperInvariant()) ?? System.Configuration.ConfigurationManager.AppSettings[name];
+        }
+    }
+
     /// <summary>The current session and request; the host sets them for each call.</summary>
     public static class DataContextManager
     {

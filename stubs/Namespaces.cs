@@ -6,7 +6,6 @@ namespace VALRELIO.Runtime.Biz.Context { }
 namespace VALRELIO.Runtime.Biz.Event.Entity { }
 namespace VALRELIO.Runtime.Businesses.Bill.Criterias { }
 namespace VALRELIO.Runtime.Client.Resources { }
-namespace VALRELIO.Runtime.Common.Download { }
 namespace VALRELIO.Runtime.Common.Exceptions { }
 namespace VALRELIO.Runtime.Common.Log { }
 namespace VALRELIO.Runtime.Common.Reflection { }

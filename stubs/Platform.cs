@@ -3,7 +3,6 @@
 // is computed from what the host (the example) or a test stored, never a fixed value.
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Runtime.Serialization;
 using VALRELIO.Runtime.Biz.Service;
 using VALRELIO.Runtime.Core.Loaders;
@@ -94,10 +93,10 @@ namespace VALRELIO.Services.FileService
 {
     public static class Configuration
     {
-        /// <summary>Temp folder of uploaded files: setting "FileServerTempDir" (environment APPFRAME_TEMP_DIR first).</summary>
+        /// <summary>Temp folder of uploaded files: setting "FileServerTempDir".</summary>
         public static string FileServerDefaultStorageDataFilesTempFullDir
         {
-            get { return Environment.GetEnvironmentVariable("APPFRAME_TEMP_DIR") ?? ConfigurationManager.AppSettings["FileServerTempDir"]; }
+            get { return Runtime.Common.Context.PlatformSettings.Get("FileServerTempDir"); }
         }
     }
 
@@ -196,6 +195,30 @@ namespace VALRELIO.Services.Common.Controllers
             using (var command = EntityStore.Command("SELECT COUNT(*) FROM PermissionGrant WHERE BizComponent = @c AND AuthItem = @a AND UserID = @u",
                 new Dictionary<string, object> { { "c", bizComponentName }, { "a", authItemName }, { "u", session.UserID } }))
                 return Convert.ToInt64(command.ExecuteScalar()) > 0;
+        }
+    }
+}
+
+namespace VALRELIO.Runtime.Common.Download
+{
+    using System.IO;
+
+    /// <summary>Downloads: the file is saved in the download folder, setting "DownloadDir".</summary>
+    public static class DownloadManager
+    {
+        public static string Folder
+        {
+            get { return Context.PlatformSettings.Get("DownloadDir") ?? "downloads"; }
+        }
+
+        /// <summary>The path of the last file sent.</summary>
+        public static string LastFile { get; private set; }
+
+        public static void Send(Stream stream, string fileName)
+        {
+            Directory.CreateDirectory(Folder);
+            LastFile = Path.Combine(Folder, fileName);
+            using (var file = File.Create(LastFile)) stream.CopyTo(file);
         }
     }
 }

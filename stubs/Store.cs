@@ -2,7 +2,6 @@
 // behind the entity services. Tables are created from the metadata on first use (stubs/README.md).
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Data;
 using System.Globalization;
 using System.Linq;
@@ -22,10 +21,10 @@ namespace VALRELIO.Runtime.DataService
         private static SqliteConnection connection;
         private static readonly HashSet<string> tables = new HashSet<string>();
 
-        /// <summary>The database: setting "Database" (environment APPFRAME_DATABASE first), a file or :memory:.</summary>
+        /// <summary>The database: setting "Database", a file or :memory:.</summary>
         public static string DatabaseSetting
         {
-            get { return Environment.GetEnvironmentVariable("APPFRAME_DATABASE") ?? ConfigurationManager.AppSettings["Database"] ?? ":memory:"; }
+            get { return Common.Context.PlatformSettings.Get("Database") ?? ":memory:"; }
         }
 
         public static SqliteConnection Connection

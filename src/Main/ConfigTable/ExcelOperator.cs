@@ -273,7 +273,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             DataTable dt = ds.Tables["ExcelData"];
             Rows rows = xls.Workbook.Worksheets[0].Rows;
 
-            for (int i = 2; i < rows.Count; i++)
+            for (int i = 2; i <= rows.Count; i++)
             {
                 bool exist = rows.RowExists(Convert.ToUInt16(i));
 

@@ -35,7 +35,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
            
             foreach (IEntity entity in entityList)
             {
-                InsertEntitiesToDataBase(entity,service, results); 
+                if (!CheckKeyRepeate(repeatPropName, entity, results, service)) InsertEntitiesToDataBase(entity,service, results); 
             }
             TimeSpan ts = DateTime.Now - datetime1;
             logger.EndWriteTraceLog(labelNo, LogLevel.Error, string.Format("结束记录时间数据::{0}", ts.TotalMilliseconds.ToString()));
