@@ -7,6 +7,7 @@ using System.Reflection;
 using Newtonsoft.Json.Linq;
 using VALRELIO.AppFrame.Controllers;
 using VALRELIO.Org.Entities;
+using VALRELIO.Runtime.Biz.Scripts;
 using VALRELIO.Runtime.Biz.Service;
 using VALRELIO.Runtime.Common.Context;
 using VALRELIO.Runtime.Core.Loaders;
@@ -37,6 +38,12 @@ namespace Example
                 assemblies = new[] { typeof(BasePageUIController).Assembly, typeof(User).Assembly, typeof(Host).Assembly };
                 MetadataHelper.Instance.Register(assemblies);
                 ServiceFactory.Register(assemblies);
+                foreach (string function in new[] { "Today", "FirstDayOfMonth", "FirstDayOfYear" })
+                    ScriptFunctionInfoUtils.Register(new ScriptDescriptionInfo
+                    {
+                        Category = "queryscheme", Dimension = typeof(DateTime).ToString(), FunctionName = function,
+                        Alias = new MultilingualString(function), Summary = new MultilingualString(function + "()")
+                    });
             }
             EntityStore.Close();
             CodingProducer.SetRule(Unit.METADATA_NAME, "U");

@@ -198,7 +198,8 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
         public bool IsKey { get; private set; }
         public bool IsMultilingual { get; private set; }
         public bool IsNullable { get; private set; }
-        public bool IsFilterable { get { return !(this is LinkPropertyInfo) && DataType.BasicType != BasicDataType.DataDict || ExtData.HasExtendData("DictId"); } }
+        /// <summary>Simple properties can be filtered and sorted on, links cannot.</summary>
+        public bool IsFilterable { get { return !(this is LinkPropertyInfo); } }
         public bool IsSortable { get { return !(this is LinkPropertyInfo); } }
     }
 

@@ -144,7 +144,7 @@ namespace VALRELIO.Runtime.DataService
             var info = Info(entityName);
             EnsureTable(info);
             var key = info.KeyProperty;
-            bool keyGiven = Convert.ToInt64(entity.Get(key.Name) ?? 0L) != 0;
+            bool keyGiven = Convert.ToInt64(entity.Get(key.Name) ?? 0L) > 0;
             var values = Columns(info).Where(p => (p != key || keyGiven) && ((EntityBase)entity).HasValue(p.Name)).ToDictionary(p => p.ColumnName, p => entity.Get(p.Name));
             string sql = values.Count == 0 ? "INSERT INTO [" + info.TableName + "] DEFAULT VALUES"
                 : "INSERT INTO [" + info.TableName + "] (" + string.Join(", ", values.Keys.Select(c => "[" + c + "]")) + ") VALUES (" + string.Join(", ", values.Keys.Select(c => "@" + c)) + ")";
