@@ -53,7 +53,29 @@ namespace Example
                 string[] part = grant.Split(':');
                 PermissionController.Grant(part[0], part[1], part[2]);
             }
+            StoreOrganisation();
             SetSession();
+        }
+
+        /// <summary>The organisation the platform keeps: departments (one a dummy) and users.</summary>
+        private static void StoreOrganisation()
+        {
+            if (EntityStore.Count("VALRELIO.Org.Dept", null) > 0) return;
+            var depts = new[]
+            {
+                new Dept { DeptId = 10, Code = "S", Name = "Sales", ParentId = 0 },
+                new Dept { DeptId = 11, Code = "SE", Name = "Sales East", ParentId = 10 },
+                new Dept { DeptId = 12, Code = "SD", Name = "Sales Reserve", ParentId = 10, IsDummy = true },
+                new Dept { DeptId = 20, Code = "P", Name = "Production", ParentId = 0 }
+            };
+            foreach (var dept in depts) EntityStore.Insert(dept.GetTypeName(), dept);
+            var users = new[]
+            {
+                new User { UserId = 1, UserCode = "admin", UserName = "Administrator", DeptId = 10 },
+                new User { UserId = 2, UserCode = "u2", UserName = "Li Lei", DeptId = 11 },
+                new User { UserId = 3, UserCode = "u20", UserName = "Han Mei", DeptId = 20 }
+            };
+            foreach (var user in users) EntityStore.Insert(user.GetTypeName(), user);
         }
 
         private static void SetSession()
@@ -67,8 +89,14 @@ namespace Example
             SessionContext.Current = new SessionContext
             {
                 UserID = session.UserID, UserCode = Setting("UserCode"), UserName = session.UserName, LangID = session.LangID,
-                UserOrgContext = new UserOrgContext { DeptId = Setting("DeptID") }
+                UserOrgContext = new UserOrgContext { DeptId = Setting("DeptID"), DeptName = DeptName(long.Parse(Setting("DeptID"))) }
             };
+        }
+
+        private static string DeptName(long deptId)
+        {
+            var dept = (Dept)EntityStore.Select("VALRELIO.Org.Dept", VALRELIO.Runtime.Biz.Query.Filter.Equal("DeptId", deptId), null, 1, 0).FirstOrDefault();
+            return dept == null ? null : dept.Name;
         }
 
         /// <summary>The page controller class by its [Business] page name or its class name.</summary>

@@ -4,6 +4,8 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using System.Linq;
+using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Runtime.Biz.Service;
 using VALRELIO.Runtime.Core.Loaders;
 using VALRELIO.Runtime.DataObject.Entity;
@@ -66,6 +68,52 @@ namespace VALRELIO.Org.Services
     {
         CommonOrgObject[] GetOrgUnitChildNodes(string objId, int objType, bool loadUser, bool includeDummyDept, bool p5, bool p6);
         IPagedList GetQueryOrgUnitPage(string matchValue, string orgType, int pageIndex, int pageSize, bool p5, bool dummyVisible, bool postVisible, bool p8, bool userVisible, string authCode);
+    }
+
+    /// <summary>
+    /// The organisation service over the departments and users kept in the database. Object types:
+    /// 1 department, 2 user; the root's children are the departments without a parent. The stand-in
+    /// keeps no posts and no data permissions, so postVisible and authCode narrow nothing.
+    /// </summary>
+    public class DeptService : IDeptService
+    {
+        public const int DeptType = 1, UserType = 2;
+
+        private static List<IEntity> Select(string entityName, Filter filter)
+        {
+            return EntityStore.Select(entityName, filter, new[] { new KeyValuePair<string, bool>(entityName == "VALRELIO.Org.User" ? "UserCode" : "Code", true) }, 0, 0);
+        }
+
+        private static CommonOrgObject Node(Dept dept)
+        {
+            bool leaf = Select("VALRELIO.Org.Dept", Filter.Equal("ParentId", dept.DeptId)).Count == 0 && Select("VALRELIO.Org.User", Filter.Equal("DeptId", dept.DeptId)).Count == 0;
+            return new CommonOrgObject { Id = dept.DeptId.ToString(), Code = dept.Code, Name = dept.Name, ObjType = DeptType, IsLeaf = leaf };
+        }
+
+        public CommonOrgObject[] GetOrgUnitChildNodes(string objId, int objType, bool loadUser, bool includeDummyDept, bool p5, bool p6)
+        {
+            if (objType == UserType) return new CommonOrgObject[0];
+            long parent = string.IsNullOrEmpty(objId) ? 0 : long.Parse(objId);
+            var nodes = Select("VALRELIO.Org.Dept", Filter.Equal("ParentId", parent)).Cast<Dept>()
+                .Where(d => includeDummyDept || !d.IsDummy).Select(Node).ToList();
+            if (loadUser && parent > 0)
+                nodes.AddRange(Select("VALRELIO.Org.User", Filter.Equal("DeptId", parent)).Cast<User>()
+                    .Select(u => new CommonOrgObject { Id = u.UserId.ToString(), Code = u.UserCode, Name = u.UserName, ObjType = UserType, IsLeaf = true }));
+            return nodes.ToArray();
+        }
+
+        /// <summary>Departments (orgType "Dept") or users ("User") whose code starts with the value.</summary>
+        public IPagedList GetQueryOrgUnitPage(string matchValue, string orgType, int pageIndex, int pageSize, bool p5, bool dummyVisible, bool postVisible, bool p8, bool userVisible, string authCode)
+        {
+            List<OrgUnit> units;
+            if (orgType == "User")
+                units = userVisible ? Select("VALRELIO.Org.User", Filter.Like("UserCode", matchValue, null, MatchMode.Start)).Cast<User>()
+                    .Select(u => new OrgUnit { Id = u.UserId.ToString(), Code = u.UserCode, Name = u.UserName, OrgType = orgType }).ToList() : new List<OrgUnit>();
+            else
+                units = Select("VALRELIO.Org.Dept", Filter.Like("Code", matchValue, null, MatchMode.Start)).Cast<Dept>().Where(d => dummyVisible || !d.IsDummy)
+                    .Select(d => new OrgUnit { Id = d.DeptId.ToString(), Code = d.Code, Name = d.Name, OrgType = orgType }).ToList();
+            return new PagedList<OrgUnit>(units.Skip(pageIndex * pageSize).Take(pageSize).ToList(), units.Count, pageSize, pageIndex);
+        }
     }
 }
 

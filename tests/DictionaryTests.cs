@@ -35,7 +35,7 @@ namespace AppFrame.Tests
             long first = (long)Call("Example.UnitListPage", "Insert", "[{\"Name\":\"Metre\"}]");
             long second = (long)Call("Example.UnitListPage", "Insert", "[{\"Code\":\"\",\"Name\":\"Litre\"}]");
 
-            Assert.Equal(new[] { "U30001", "U30002" }, new[] { Stored(first).Code, Stored(second).Code });
+            Assert.Equal(new[] { "U110001", "U110002" }, new[] { Stored(first).Code, Stored(second).Code });
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace AppFrame.Tests
             Environment.SetEnvironmentVariable("APPFRAME_USERID", "7");
             Environment.SetEnvironmentVariable("APPFRAME_USERCODE", "tester");
             Environment.SetEnvironmentVariable("APPFRAME_USERNAME", "Tester");
-            Environment.SetEnvironmentVariable("APPFRAME_DEPTID", "3");
+            Environment.SetEnvironmentVariable("APPFRAME_DEPTID", "11");
             Environment.SetEnvironmentVariable("APPFRAME_LANGID", "2052");
             Environment.SetEnvironmentVariable("APPFRAME_BIZCOMPONENT", "Example.Units");
             Environment.SetEnvironmentVariable("APPFRAME_FILESERVERTEMPDIR", TempDir);
