@@ -149,7 +149,8 @@ namespace VALRELIO.Runtime.Common.Logging
 
 namespace VALRELIO.Runtime.Common.Cache
 {
-    public class ICache
+    /// <summary>The process cache (the platform's cache type is never named by src/).</summary>
+    public class ProcessCache
     {
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public bool Contains(string key) { lock (values) return values.ContainsKey(key); }
@@ -159,8 +160,8 @@ namespace VALRELIO.Runtime.Common.Cache
 
     public static class CacheFactory
     {
-        private static readonly ICache instance = new ICache();
-        public static ICache GetInstance() { return instance; }
+        private static readonly ProcessCache instance = new ProcessCache();
+        public static ProcessCache GetInstance() { return instance; }
     }
 }
 

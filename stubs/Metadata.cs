@@ -101,8 +101,6 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
         protected EntityInfoBase(string name, Type type)
         {
             FullName = name; ClrType = type;
-            var business = (BusinessAttribute)type.GetCustomAttributes(typeof(BusinessAttribute), false).FirstOrDefault();
-            RuntimeType = business == null ? MetadataRuntimeType.Undefined : business.RuntimeType;
             ExtData = new ExtendData(type);
             var display = (System.ComponentModel.DisplayNameAttribute)type.GetCustomAttributes(typeof(System.ComponentModel.DisplayNameAttribute), true).FirstOrDefault();
             Alias = new DataObject.MultilingualString(display != null ? display.DisplayName : name.Split('.').Last());
@@ -116,7 +114,6 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
         public string FullName { get; private set; }
         public string Name { get { return FullName; } }
         public Type ClrType { get; private set; }
-        public MetadataRuntimeType RuntimeType { get; private set; }
         public DataObject.MultilingualString Alias { get; private set; }
         public IExtendData ExtData { get; private set; }
         /// <summary>The nearest base class's entity name, "" when there is none.</summary>
@@ -150,7 +147,6 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
         internal static PersistentPropertyInfo Create(EntityInfoBase owner, System.Reflection.PropertyInfo p)
         {
             var info = typeof(IEntity).IsAssignableFrom(p.PropertyType) ? new LinkPropertyInfo() : new PersistentPropertyInfo();
-            info.Owner = owner;
             info.ClrProperty = p;
             info.Name = p.Name;
             var display = (System.ComponentModel.DisplayNameAttribute)p.GetCustomAttributes(typeof(System.ComponentModel.DisplayNameAttribute), true).FirstOrDefault();
@@ -188,7 +184,6 @@ namespace VALRELIO.Runtime.Metadata.Model.Entity
             return p.PropertyType.FullName;
         }
 
-        public EntityInfoBase Owner { get; private set; }
         public System.Reflection.PropertyInfo ClrProperty { get; private set; }
         public string Name { get; private set; }
         public string ColumnName { get { return Name; } }

@@ -5,11 +5,12 @@ using System.Collections.Generic;
 
 namespace VALRELIO.Runtime.Biz.Query
 {
-    public enum MatchMode { Exact, Start, End, Anywhere }
+    /// <summary>Exact: the value is the LIKE pattern itself; Start: the value starts the text.</summary>
+    public enum MatchMode { Exact, Start }
 
     public enum OperatorType
     {
-        Equal, Equals = Equal, NotEqual, GreaterThan, GreaterThanOrEqual, LessThan, LessThanOrEqual, Like, In, IsNull, IsNotNull
+        Equal, Equals = Equal, NotEqual, GreaterThan, GreaterThanOrEqual, LessThan, LessThanOrEqual, Like
     }
 
     public class Filter
@@ -31,8 +32,7 @@ namespace VALRELIO.Runtime.Biz.Query
 
         public static Filter Like(string propertyName, string value, string language, MatchMode mode)
         {
-            string pattern = mode == MatchMode.Start ? value + "%" : mode == MatchMode.End ? "%" + value : mode == MatchMode.Anywhere ? "%" + value + "%" : value;
-            return New(propertyName, OperatorType.Like, pattern, language);
+            return New(propertyName, OperatorType.Like, mode == MatchMode.Start ? value + "%" : value, language);
         }
 
         public static Filter operator &(Filter left, Filter right) { return Combine("AND", left, right); }

@@ -47,12 +47,10 @@ namespace VALRELIO.Runtime.Biz.Service
         public PagedList(IList<T> items, int totalCount, int pageSize, int pageIndex)
         {
             Entities = items.Cast<object>().ToList();
-            TotalCount = totalCount; PageSize = pageSize; PageIndex = pageIndex;
+            TotalCount = totalCount;
         }
         public IList Entities { get; private set; }
         public int TotalCount { get; private set; }
-        public int PageSize { get; private set; }
-        public int PageIndex { get; private set; }
     }
 
     public abstract class BaseEntityService<TKey, TEntity> : IBaseEntityService<TKey, TEntity> where TEntity : class, IEntity

@@ -192,15 +192,6 @@ namespace VALRELIO.Runtime.DataService
             if (property == null) throw new ArgumentException(info.FullName + " has no property " + filter.PropertyName);
             string column = "[" + property.ColumnName + "]";
             string name = "p" + parameters.Count;
-            switch (filter.Operator)
-            {
-                case OperatorType.IsNull: return column + " IS NULL";
-                case OperatorType.IsNotNull: return column + " IS NOT NULL";
-                case OperatorType.In:
-                    var items = ((System.Collections.IEnumerable)filter.Value).Cast<object>().ToList();
-                    if (items.Count == 0) return "1 = 0";
-                    return column + " IN (" + string.Join(", ", items.Select((v, i) => { parameters[name + "_" + i] = v; return "@" + name + "_" + i; })) + ")";
-            }
             if (filter.Value == null) return column + (filter.Operator == OperatorType.NotEqual ? " IS NOT NULL" : " IS NULL");
             parameters[name] = filter.Value is string && property.ClrProperty.PropertyType == typeof(bool) ? (object)bool.Parse((string)filter.Value) : filter.Value;
             string op;
