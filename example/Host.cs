@@ -166,7 +166,7 @@ namespace Example
             JToken key = arg is JObject ? json[info.KeyProperty.Name] : arg;
             IEntity entity = null;
             if (key != null && info is PersistentEntityInfo)
-                entity = (IEntity)((IQueryService)ServiceFactory.GetService(name))?.GetEntityList(KeyCriteria(info, key.ToObject<long>())).Cast<object>().FirstOrDefault();
+                entity = EntityStore.Select(name, VALRELIO.Runtime.Biz.Query.Filter.Equal(info.KeyProperty.Name, key.ToObject<long>()), null, 1, 0).FirstOrDefault();
             if (entity == null)
             {
                 entity = EntityFactory.CreateEntity(name);
@@ -179,13 +179,6 @@ namespace Example
                 entity.Set(p.Name, property.Value.Type == JTokenType.Null ? null : Convert(property.Value, p.ClrProperty.PropertyType, items));
             }
             return entity;
-        }
-
-        private static VALRELIO.Runtime.Biz.Query.Criteria KeyCriteria(EntityInfoBase info, long key)
-        {
-            var criteria = new VALRELIO.Runtime.Biz.Query.Criteria();
-            criteria.SetFilter(VALRELIO.Runtime.Biz.Query.Filter.Equal(info.KeyProperty.Name, key));
-            return criteria;
         }
     }
 }

@@ -56,8 +56,9 @@ namespace VALRELIO.Runtime.Biz.Service
     public abstract class BaseEntityService<TKey, TEntity> : IBaseEntityService<TKey, TEntity> where TEntity : class, IEntity
     {
         private readonly string entityName;
+        private readonly QueryEntityService reader;
 
-        protected BaseEntityService(string entityName) { this.entityName = entityName; }
+        protected BaseEntityService(string entityName) { this.entityName = entityName; reader = new QueryEntityService(entityName); }
 
         public string GetMetadataName() { return entityName; }
 
@@ -71,10 +72,10 @@ namespace VALRELIO.Runtime.Biz.Service
 
         public IList<TEntity> GetEntityList(Criteria criteria)
         {
-            return EntityStore.Select(entityName, criteria == null ? null : criteria.Filter, criteria == null ? null : criteria.Sorts, 0, 0).Cast<TEntity>().ToList();
+            return reader.GetEntityList(criteria).Cast<TEntity>().ToList();
         }
 
-        public int GetEntityListCount(Criteria criteria) { return EntityStore.Count(entityName, criteria == null ? null : criteria.Filter); }
+        public int GetEntityListCount(Criteria criteria) { return reader.GetEntityListCount(criteria); }
 
         public int DeleteEntity(TKey key) { return EntityStore.Delete(entityName, Convert.ToInt64(key)); }
 
@@ -92,16 +93,15 @@ namespace VALRELIO.Runtime.Biz.Service
 
         protected virtual int UpdateEntity(TEntity entity) { return EntityStore.Update(entityName, entity, null); }
 
-        bool IQueryService.ExistByCriteria(Criteria criteria) { return GetEntityListCount(criteria) > 0; }
+        bool IQueryService.ExistByCriteria(Criteria criteria) { return reader.ExistByCriteria(criteria); }
 
         IList IQueryService.GetEntityList(Criteria criteria) { return (IList)GetEntityList(criteria); }
 
-        int IQueryService.GetEntityListCount(Criteria criteria) { return GetEntityListCount(criteria); }
+        int IQueryService.GetEntityListCount(Criteria criteria) { return reader.GetEntityListCount(criteria); }
 
         IPagedList IQueryService.GetPagedEntityList(Criteria criteria, int pageSize, int pageIndex, bool getTotalCount)
         {
-            var page = EntityStore.Select(entityName, criteria == null ? null : criteria.Filter, criteria == null ? null : criteria.Sorts, pageSize, pageIndex);
-            return new PagedList<IEntity>(page, getTotalCount ? GetEntityListCount(criteria) : page.Count, pageSize, pageIndex);
+            return reader.GetPagedEntityList(criteria, pageSize, pageIndex, getTotalCount);
         }
 
         object IBaseEntityService.InsertEntity(IEntity entity) { return InsertEntity((TEntity)entity); }
@@ -116,7 +116,7 @@ namespace VALRELIO.Runtime.Biz.Service
         protected VALRELIOEntityService(string entityName) : base(entityName) { }
     }
 
-    /// <summary>Reads a query entity: the rows of its entity, as query-entity objects.</summary>
+    /// <summary>Reads an entity's rows; a query entity reads the rows of its entity, as query-entity objects.</summary>
     public class QueryEntityService : IQueryService
     {
         private readonly string queryEntityName;
