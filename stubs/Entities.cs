@@ -103,7 +103,7 @@ namespace VALRELIO.Runtime.DataObject.Entity
 
     /// <summary>Persistent (table-backed) entity.</summary>
     [Serializable]
-    public abstract class BaseEntity : EntityBase
+    public abstract class BaseEntity : VALRELIOEntity
     {
         protected BaseEntity(string typeName) : base(typeName) { }
         protected BaseEntity(SerializationInfo info, StreamingContext context) : base(info, context) { }
@@ -134,7 +134,7 @@ namespace VALRELIO.Runtime.DataObject.Entity
     }
 
     [Serializable]
-    public abstract class VALRELIOEntity : BaseEntity
+    public abstract class VALRELIOEntity : EntityBase
     {
         protected VALRELIOEntity(string typeName) : base(typeName) { }
         protected VALRELIOEntity(SerializationInfo info, StreamingContext context) : base(info, context) { }

@@ -149,8 +149,10 @@ namespace AppFrame.Tests
 
             Assert.Equal(true, Call("Example.UnitListPage", "AuthItemDemandById", "[\"Edit\",5]"));
             Assert.Equal(false, Call("Example.UnitListPage", "AuthItemDemandById", "[\"Delete\",5]"));
+            Assert.Equal(true, Call("Example.UnitListPage", "AuthItemDemandByEntity", "[\"Edit\",{\"Code\":\"box\",\"Name\":\"Box\"}]"));
             VALRELIO.Runtime.Common.Context.DataContextManager.RequestContext.BizComponentName = "";
             Assert.Equal(false, Call("Example.UnitListPage", "AuthItemDemandById", "[\"Edit\",5]"));
+            Assert.Equal(false, Call("Example.UnitListPage", "AuthItemDemandByEntity", "[\"Edit\",{\"Code\":\"box\"}]"));
         }
     }
 }
