@@ -145,7 +145,10 @@ namespace VALRELIO.Runtime.DataService
             EnsureTable(info);
             var key = info.KeyProperty;
             bool keyGiven = Convert.ToInt64(entity.Get(key.Name) ?? 0L) > 0;
-            var values = Columns(info).Where(p => (p != key || keyGiven) && ((EntityBase)entity).HasValue(p.Name)).ToDictionary(p => p.ColumnName, p => entity.Get(p.Name));
+            var numbers = new[] { typeof(int), typeof(long), typeof(decimal), typeof(double), typeof(bool) };
+            Func<PersistentPropertyInfo, bool> given = p => ((EntityBase)entity).HasValue(p.Name);
+            var values = Columns(info).Where(p => (p != key || keyGiven) && (given(p) || numbers.Contains(p.ClrProperty.PropertyType)))
+                .ToDictionary(p => p.ColumnName, p => given(p) ? entity.Get(p.Name) : p.ClrProperty.GetValue(entity));
             string sql = values.Count == 0 ? "INSERT INTO [" + info.TableName + "] DEFAULT VALUES"
                 : "INSERT INTO [" + info.TableName + "] (" + string.Join(", ", values.Keys.Select(c => "[" + c + "]")) + ") VALUES (" + string.Join(", ", values.Keys.Select(c => "@" + c)) + ")";
             Execute(sql, values);

@@ -46,6 +46,16 @@ namespace AppFrame.Tests
         }
 
         [Fact]
+        public void ASchemeInsertedWithoutAccessTypeIsPrivate()
+        {
+            string plain = "[{\"QuerySchemeName\":\"Plain\",\"EntityName\":\"Example.Expense\",\"ControlTypeName\":\"grid\"}]";
+            Call("QuerySchemeUIController", "InsertQueryScheme", plain);
+
+            Assert.Equal(new[] { "Plain private" }, Schemes().Select(s => s.text + " " + s.accessType));
+            Assert.Equal("000006$CANNOT_INSERT_SAME_NAME", Refused("InsertQueryScheme", plain).ErrorCode);
+        }
+
+        [Fact]
         public void APublicNameCannotBeSharedTwice()
         {
             Call("QuerySchemeUIController", "ShareQueryScheme", "[{\"QuerySchemeId\":" + Insert("Mine") + "}]");
