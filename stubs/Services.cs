@@ -170,7 +170,7 @@ namespace VALRELIO.Runtime.Biz.Service
             IService service;
             if (entityOrServiceName == null) return null;
             if (!byName.TryGetValue(entityOrServiceName, out service)
-                && DataObject.MetadataHelper.Instance.GetEntityInfo(entityOrServiceName) is Metadata.Model.Query.QueryEntityInfo)
+                && DataObject.MetadataHelper.Instance.GetEntityInfo(entityOrServiceName) != null)
                 byName[entityOrServiceName] = service = new QueryEntityService(entityOrServiceName);
             return service;
         }

@@ -109,6 +109,20 @@ namespace AppFrame.Tests
         }
 
         [Fact]
+        public void BillImportFindsTheReferencedDepartmentByTheChosenColumn()
+        {
+            string file = Upload("bills.xls", new[] { "Code", "Remark", "Dept" }, new[] { "E1", "Taxi", "Sales" });
+            var match = JObject.Parse((string)Call("Example.ExpenseListPage", "GetConfigFieldList", "[\"Example.Expense\",\"" + file + "\"]"));
+            match["ImportMatchColumList"].First(c => (string)c["TargetField"] == "Dept-Code")["SourceField"] = "";
+            match["ImportMatchColumList"].First(c => (string)c["TargetField"] == "Dept-Name")["SourceField"] = "Dept";
+
+            Call("Example.ExpenseListPage", "SetConfigFieldList", "[" + Newtonsoft.Json.JsonConvert.ToString(match.ToString()) + "]");
+
+            var bill = ((IWebUIPager)Call("Example.ExpenseListPage", "QueryByCriteria", "[{\"QueryEntity\":\"Example.Expense\"}]")).Data.Cast<Expense>().Single();
+            Assert.Equal("E1 Taxi 10", bill.Code + " " + bill.Remark + " " + bill.Dept.DeptId);
+        }
+
+        [Fact]
         public void ImportOfAMissingFileIsRefused()
         {
             var e = Assert.Throws<ExcelOperateException>(() => Call("Example.UnitListPage", "ExcelImport", "[\"none.xls\",\"Example.Unit\"]"));

@@ -107,7 +107,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             {
                 if (propertyInfo.DataType.BasicType == BasicDataType.EntityType)
                 {
-                    re.Add(propertyInfo.DataType.FullTypeName, propertyInfo);
+                    re.Add(propertyInfo.Name, propertyInfo);
                     continue;
                 }
                 if (propertyInfo.IsKey)
@@ -120,7 +120,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
             foreach (string key in re.Keys)
             {
-                IEntityInfo re1 = MetadataHelper.Instance.GetEntityInfo(key);
+                IEntityInfo re1 = MetadataHelper.Instance.GetEntityInfo(re[key].DataType.FullTypeName);
                 foreach (IPropertyInfo propertyInfo in re1.GetAllProperties())
                 {
                     if (propertyInfo.DataType.BasicType == BasicDataType.EntityType ||
@@ -145,7 +145,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 column.ColumnName = ((IMetadataObject)referPropertyInfo).Alias.ToString();
 
                 column.ReferenceEntityName = propertyInfo.DataType.FullTypeName;
-                column.ReferencePropertyName = ((IMetadataObject)propertyInfo).Name;
+                column.ReferencePropertyName = ((IMetadataObject)referPropertyInfo).Name;
             }
             else
             {      
