@@ -36,8 +36,15 @@ namespace AppFrame.Tests
             Call("Example.ProductEditPage", "Insert", "[{\"Code\":\"AP\",\"Name\":\"Apple\",\"CategoryTreeBase\":" + fruit + "}]");
 
             Assert.Equal("", Call("Example.UnitListPage", "Export", "[\"Example.UnitQuery\",\"Code,Kind\",{\"QueryEntity\":\"Example.UnitQuery\",\"Filters\":[{\"Name\":\"Code\",\"Op\":\"Equal\",\"Value\":\"m\"}]}]"));
-            Assert.StartsWith("UnitQuery", Path.GetFileName(DownloadManager.LastFile));
+            Assert.StartsWith("UnitQuery" + DateTime.Now.ToString("yyyyMMddHH"), Path.GetFileName(DownloadManager.LastFile));
             Assert.Equal(new[] { new[] { "Code", "Kind" }, new[] { "m", "Length" } }, Cells(DownloadManager.LastFile));
+
+            ExportConfig config = ExportUtils.GetExportConfig("Example.Unit", "");
+            config.ExportColumList[0].Position = HorizontalAlignment.Right;
+            var many = Enumerable.Range(0, 600).Select(i => (IEntity)new Unit { Code = "u" + i, Name = "Unit " + i }).ToList();
+            var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(ExportUtils.GetStream(many, config)).GetSheetAt(0);
+            Assert.Equal("u599", sheet.GetRow(600).GetCell(config.ExportColumList.FindIndex(c => c.PropertyName == "Code")).StringCellValue);
+            Assert.Equal(NPOI.SS.UserModel.HorizontalAlignment.Right, sheet.GetRow(1).GetCell(0).CellStyle.Alignment);
 
             Call("Example.ProductEditPage", "Export", "[\"Example.Product\",\"Code,CategoryTreeBase\",{\"QueryEntity\":\"Example.Product\"}]");
             Assert.Equal(new[] { "AP", "Fruit" }, Cells(DownloadManager.LastFile)[1]);
@@ -60,8 +67,10 @@ namespace AppFrame.Tests
 
             Call("Example.UnitListPage", "ExportCustom", "[" + Newtonsoft.Json.JsonConvert.ToString(rows) + ",\"units.xls\"]");
 
-            Assert.StartsWith("units", Path.GetFileName(DownloadManager.LastFile));
+            Assert.StartsWith("units" + DateTime.Now.ToString("yyyyMMddHH"), Path.GetFileName(DownloadManager.LastFile));
             Assert.Equal(new[] { new[] { "Code", "Name" }, new[] { "g", "Gram" } }, Cells(DownloadManager.LastFile));
+            var many = Enumerable.Range(0, 400).Select(r => new ExportCustomData { CustomColumns = Enumerable.Range(0, 12).Select(c => new ExportCustomColumn { PropertyName = "C" + c, Value = r + "." + c }).ToList() }).ToList();
+            Assert.Equal("399.11", new NPOI.HSSF.UserModel.HSSFWorkbook(ExportUtils.GetStream(many)).GetSheetAt(0).GetRow(400).GetCell(11).StringCellValue);
             var e = Assert.Throws<ExcelOperateException>(() => Call("Example.UnitListPage", "ExportCustom", "[\"[]\",\"\"]"));
             Assert.Equal("000006$CANNOT_FOUND_EXCELDATA", e.ErrorCode);
         }
@@ -109,24 +118,37 @@ namespace AppFrame.Tests
         }
 
         [Fact]
-        public void BillImportFindsTheReferencedDepartmentByTheChosenColumn()
+        public void BillImportFindsTheReferencedDepartmentAndUsersByTheChosenColumns()
         {
-            string file = Upload("bills.xls", new[] { "Code", "Remark", "Dept" }, new[] { "E1", "Taxi", "Sales" });
+            string file = Upload("bills.xls", new[] { "Code", "Remark", "Dept", "Handler", "Creator" }, new[] { "E1", "Taxi", "Sales", "u2", "u20" }, new[] { "E2", "Bus", "Nowhere", "u2", "u2" });
             var match = JObject.Parse((string)Call("Example.ExpenseListPage", "GetConfigFieldList", "[\"Example.Expense\",\"" + file + "\"]"));
             match["ImportMatchColumList"].First(c => (string)c["TargetField"] == "Dept-Code")["SourceField"] = "";
             match["ImportMatchColumList"].First(c => (string)c["TargetField"] == "Dept-Name")["SourceField"] = "Dept";
+            foreach (string user in new[] { "Handler", "Creator" })
+                match["ImportMatchColumList"].First(c => (string)c["PropertyName"] == user && (string)c["ReferencePropertyName"] == "UserCode")["SourceField"] = user;
 
             Call("Example.ExpenseListPage", "SetConfigFieldList", "[" + Newtonsoft.Json.JsonConvert.ToString(match.ToString()) + "]");
 
-            var bill = ((IWebUIPager)Call("Example.ExpenseListPage", "QueryByCriteria", "[{\"QueryEntity\":\"Example.Expense\"}]")).Data.Cast<Expense>().Single();
-            Assert.Equal("E1 Taxi 10", bill.Code + " " + bill.Remark + " " + bill.Dept.DeptId);
+            var bill = ((IWebUIPager)Call("Example.ExpenseListPage", "QueryByCriteria", "[{\"QueryEntity\":\"Example.Expense\"}]")).Data.Cast<Expense>().First();
+            Assert.Equal("E1 Taxi 10 u2 u20", bill.Code + " " + bill.Remark + " " + bill.Dept.DeptId + " " + bill.Handler.UserCode + " " + bill.Creator.UserCode);
+            SheetInfo sheet = ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL).GetEntities(File.OpenRead(Path.Combine(TempDir, file)), ImportUtils.SetImportMatchConfig(match.ToString())).SheetInfoList.Single();
+            Assert.Equal(new[] { false, true }, sheet.RowInfoList.Select(r => r.FieldErrorList.Any(f => f.PropertyName == "Dept")));
         }
 
         [Fact]
-        public void ImportOfAMissingFileIsRefused()
+        public void ImportOfAMissingFileOrOfAFileOutsideTheTempFolderIsRefused()
         {
             var e = Assert.Throws<ExcelOperateException>(() => Call("Example.UnitListPage", "ExcelImport", "[\"none.xls\",\"Example.Unit\"]"));
             Assert.Equal("000001$CANNOT_FOUND_EXCEL", e.ErrorCode);
+
+            Upload("../outside.xls", new[] { "Code", "Name", "FullCode" }, new[] { "kg", "Kilogram", "kg" });
+            var match = JObject.Parse((string)Call("Example.UnitListPage", "GetConfigFieldList", "[\"Example.Unit\",\"" + Upload("inside.xls", new[] { "Code" }) + "\"]"));
+            match["SourceConfig"]["FilePath"] = "../outside.xls";
+            foreach (var call in new[] { new[] { "ExcelImport", "[\"../outside.xls\",\"Example.Unit\"]" }, new[] { "ExcelImportForTree", "[\"../outside.xls\",\"Example.Region\"]" },
+                new[] { "GetConfigFieldList", "[\"Example.Unit\",\"../outside.xls\"]" }, new[] { "GetEntities", "[\"../outside.xls\",\"Example.Unit\"]" },
+                new[] { "SetConfigFieldList", "[" + Newtonsoft.Json.JsonConvert.ToString(match.ToString()) + "]" } })
+                Assert.Equal("000001$CANNOT_FOUND_EXCEL", Assert.Throws<ExcelOperateException>(() => Call("Example.UnitListPage", call[0], call[1])).ErrorCode);
+            Assert.Empty(Units());
         }
 
         [Fact]
@@ -153,7 +175,7 @@ namespace AppFrame.Tests
         public void TreeImportPlacesThreeLevelsUnderTheirParents()
         {
             string file = Upload("regions.xls", new[] { "Code", "Name", "FullCode" },
-                new[] { "N", "North", "N" }, new[] { "NE1", "NE one", "N.NE.NE1" }, new[] { "NE", "North-East", "N.NE" }, new[] { "NW", "North-West", "N.NW" }, new[] { "S", "South", "S" });
+                new[] { "N", "North", "N" }, new[] { "N", "North again", "N" }, new[] { "NE1", "NE one", "N.NE.NE1" }, new[] { "NE", "North-East", "N.NE" }, new[] { "NW", "North-West", "N.NW" }, new[] { "S", "South", "S" });
 
             var result = JObject.Parse((string)Call("Example.RegionListPage", "ExcelImportForTree", "[\"" + file + "\",\"Example.Region\"]"));
 
@@ -204,20 +226,21 @@ namespace AppFrame.Tests
         [Fact]
         public void CsvConverterWritesEntitiesAndCustomRowsAndReadsThemBack()
         {
-            Unit("kg", "Kilogram", "Mass");
+            Unit("kg", "Kilogram, kilo", "Mass");
             IConverter csv = ConverterFactory.GetConverter(ConverterFactory.ConverterType.CSV);
             IList<IEntity> units = ExportUtils.GetEntites(new VALRELIO.Runtime.WebUI.Query.QueryPlan { QueryEntity = "Example.Unit" });
 
             string text = new StreamReader(csv.GetStream(units, ExportUtils.GetExportConfig("Example.Unit", "Code,Name,Kind"))).ReadToEnd();
-            Assert.Equal("Code,Name,Kind,\r\nkg,Kilogram,Mass,\r\n", text);
-            var custom = new List<ExportCustomData> { new ExportCustomData { CustomColumns = new List<ExportCustomColumn> { new ExportCustomColumn { PropertyName = "Code", Value = "g" } } } };
-            Assert.Equal("Code,\r\ng,\r\n", new StreamReader(csv.GetStream(custom)).ReadToEnd());
+            Assert.Equal("Code,Name,Kind,\r\nkg,\"Kilogram, kilo\",Mass,\r\n", text);
+            var custom = new List<ExportCustomData> { new ExportCustomData { CustomColumns = new List<ExportCustomColumn> { new ExportCustomColumn { PropertyName = "Code", Value = "g \"x\"" } } } };
+            Assert.Equal("Code,\r\n\"g \"\"x\"\"\",\r\n", new StreamReader(csv.GetStream(custom)).ReadToEnd());
 
             string path = Path.Combine(TempDir, "units.csv");
             Directory.CreateDirectory(TempDir);
-            File.WriteAllText(path, "Code,Name,Kind\r\nm,Metre,Length\r\n", Encoding.UTF8);
+            File.WriteAllText(path, "Code,Name,Kind\r\nm,Metre,Length\r\nl,Litre,Volume\r\n", Encoding.UTF8);
             ConvertResult result = csv.GetEntities(File.OpenRead(path), ImportUtils.GetImportConfig("Example.Unit"));
-            var unit = (Unit)result.EntityList.Single();
+            Assert.Equal(2, result.SheetInfoList.Single().PassRowCount);
+            var unit = (Unit)result.EntityList.First();
             Assert.Equal(new object[] { "m", "Metre", UnitKind.Length }, new object[] { unit.Code, unit.Name, unit.Kind });
         }
 
@@ -235,6 +258,9 @@ namespace AppFrame.Tests
             string csv = Path.Combine(TempDir, "read.csv");
             File.WriteAllText(csv, "Code,Name\r\ng,Gram\r\n");
             Assert.Equal("Gram", excel.GetDataSetByCSV(csv).Tables[0].Rows[0]["Name"]);
+            var memory = new MemoryStream(16);
+            memory.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            Assert.Equal(new byte[] { 1, 2, 3 }, ExcelOperator.MemoryStreamToBytes(memory));
         }
 
         [Fact]

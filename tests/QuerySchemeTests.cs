@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using VALRELIO.AppFrame;
 using VALRELIO.AppFrame.Entities;
 using VALRELIO.Runtime.Common.Context;
+using VALRELIO.Runtime.DataObject;
 using VALRELIO.Runtime.WebUI.Controllers;
 using Xunit;
 
@@ -73,8 +74,9 @@ namespace AppFrame.Tests
             Assert.Equal("000003$CANNOT_MODIFY_OTHERS", Refused("UpdateQuerySchemeName", "[{\"QuerySchemeId\":" + mine + ",\"QuerySchemeName\":\"Stolen\"}]").ErrorCode);
             Assert.Equal("000003$CANNOT_MODIFY_OTHERS", Refused("UpdateQuerySchemePlan", "[{\"QuerySchemeId\":" + mine + ",\"QueryPlanText\":\"x\"}]").ErrorCode);
             Refused("DeleteQueryScheme", "[" + mine + "]");
+            Assert.Equal("000003$CANNOT_MODIFY_OTHERS", Refused("ShareQueryScheme", "[{\"QuerySchemeId\":" + mine + "}]").ErrorCode);
             DataContextManager.SessionContext.UserID = "7";
-            Assert.Equal("Mine", Schemes().Single().text);
+            Assert.Equal("Mine private", Schemes().Select(s => s.text + " " + s.accessType).Single());
         }
 
         [Fact]
@@ -107,6 +109,9 @@ namespace AppFrame.Tests
             Assert.Equal(new[] { "true", "false" }, properties[1].valueRange);
             Assert.Contains("Today", properties[2].fun.funName);
             Assert.Same(properties, Call("QuerySchemeUIController", "GetEntityProperties", "[\"Example.UnitQuery\"]"));
+            MetadataHelper.Instance.GetEntityInfo("Example.UnitQuery").GetAllProperties().First(p => p.Name == "Kind").Alias.SetValue("Kind (en)", "en-US");
+            VALRELIO.Services.Identification.SessionContext.Current.LangID = 1033;
+            Assert.Equal("Kind (en)", ((QuerySchemePropertyInfo[])Call("QuerySchemeUIController", "GetEntityProperties", "[\"Example.UnitQuery\"]"))[0].text);
             Assert.Equal(true, Call("QuerySchemeUIController", "CheckIsQueryEntity", "[\"Example.UnitQuery\"]"));
             Assert.Equal(false, Call("QuerySchemeUIController", "CheckIsQueryEntity", "[\"Example.Unit\"]"));
         }

@@ -866,7 +866,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         public static byte[] MemoryStreamToBytes(Stream stream)
         {
             MemoryStream ms = stream as MemoryStream;
-            byte[] bytes = ms.GetBuffer();
+            byte[] bytes = ms.ToArray();
 
             return bytes;
         }

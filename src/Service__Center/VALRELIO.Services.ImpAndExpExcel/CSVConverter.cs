@@ -100,12 +100,21 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     }
                     else
                     {
-                        sb.Append(fieldValue.ToString() + ",");
+                        sb.Append(this.GetCsvField(fieldValue.ToString()) + ",");
                     }
 
                 }
                 sb.Append("\r\n");
             }
+        }
+
+        private string GetCsvField(string value)
+        {
+            if (value != null && value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+            return value;
         }
 
         private Dictionary<string, List<IEntity>> AddReferenceDataToCache(Dictionary<string, List<IEntity>> dataCache, string referenceEntityName, List<IEntity> referenceEntityList)
@@ -278,7 +287,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 foreach (var column in customData[i].CustomColumns)
                 {
                     object fieldValue = column.Value;
-                    sb.Append(column.Value + ",");
+                    sb.Append(this.GetCsvField(column.Value) + ",");
                 }
                 sb.Append("\r\n");
             }
@@ -357,8 +366,8 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     sheetInfo.AddPassCount();
                 }
                 this.sheetInfo.RowInfoList.Add(rowInfo);
-                this.resultInfo.SheetInfoList.Add(sheetInfo);
             }
+            this.resultInfo.SheetInfoList.Add(sheetInfo);
             return entityList;
         }
 
@@ -445,7 +454,10 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
             try
             {
-                this.SetReferEntityData(referenEtityName, criteria, iEntity, proInfo);
+                if (!this.SetReferEntityData(referenEtityName, criteria, iEntity, proInfo) && criteria.Filter != null)
+                {
+                    this.SetFieldError(string.Empty, proInfo.Name);
+                }
             }
             catch
             {

@@ -271,7 +271,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     continue;
                 }
 
-                ImportColumn column1 = config.ImportColumnList.Find(x => x.ReferenceEntityName == matchColumn.ReferenceEntityName && x.ReferencePropertyName == matchColumn.ReferencePropertyName);
+                ImportColumn column1 = config.ImportColumnList.Find(x => x.PropertyName == matchColumn.PropertyName && x.ReferenceEntityName == matchColumn.ReferenceEntityName && x.ReferencePropertyName == matchColumn.ReferencePropertyName);
                 if (column1 != null)
                 {
                     column1.ColumnName = matchColumn.SourceField;
@@ -396,6 +396,20 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             string full = Path.GetFullPath(path);
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase)
                 || (full + separator).Equals(root, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// 文件服务临时目录下的文件路径，不在该目录下时视为找不到文件
+        /// </summary>
+        public static string GetTempFilePath(string filePath)
+        {
+            string root = Path.GetFullPath(VALRELIO.Services.FileService.Configuration.FileServerDefaultStorageDataFilesTempFullDir + @"\");
+            string path = Path.GetFullPath(root + filePath);
+            if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+            {
+                throw new ExcelOperateException("000001$CANNOT_FOUND_EXCEL");
+            }
+            return path;
         }
 
         private static bool CheckIsEntity(IEntityInfo iEntityInfo)

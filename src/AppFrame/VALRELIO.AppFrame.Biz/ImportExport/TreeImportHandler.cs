@@ -108,7 +108,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
                 //判读该树节点是否存在于上级树中
                 string FullCode = data["FullCode"].ToString();
                 string Code = data["Code"].ToString();
-                if (FullCode == Code) {//若相等，则该节点为根节点
+                if (FullCode == Code && !tempKey.ContainsKey(FullCode)) {//若相等，则该节点为根节点
                     data["PID"] = 0;
                     data["OrderNo"] = Order;
                     object result = InsertEntitiesToDataBase(data, service, results);
@@ -137,7 +137,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
                     string parentcode = fullcode.Substring(0, fullcodeLen - CodeLen);
                     parentcode = parentcode.Replace(".", string.Empty);
 
-                    if (tempKey.ContainsKey(parentcode)) {
+                    if (tempKey.ContainsKey(parentcode) && tempKey[parentcode] != null) {
                         data["OrderNo"] = tempKey[parentcode].Order;
                         data["PID"] = tempKey[parentcode].PID;
                         object result = InsertEntitiesToDataBase(data, service, results);
@@ -147,6 +147,8 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
                             childTN.PID = result;
                             tempKey[parentcode].Order += 1;
                             tempKey.Add(fullcode, childTN);
+                        } else {
+                            tempKey.Add(fullcode, null);//插入失败的节点不再重试
                         }
                     }
                 }
@@ -196,7 +198,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
             } catch (Exception error) {
                 results.AddErrorCount();
                 results.RowErrorInfos.Add(error.Message);
-                results.AddErrorCodes(error.InnerException.Message);
+                results.AddErrorCodes(error.InnerException != null ? error.InnerException.Message : error.Message);
             }
             return newID;
         }

@@ -245,6 +245,8 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 workBook.GetSheetAt(0) as global::NPOI.HSSF.UserModel.HSSFSheet;
 
             int count = 1;
+            global::NPOI.HSSF.UserModel.HSSFCellStyle[] styles = new global::NPOI.HSSF.UserModel.HSSFCellStyle[columns.Count];
+            global::NPOI.HSSF.UserModel.HSSFFont[] fonts = new global::NPOI.HSSF.UserModel.HSSFFont[columns.Count];
             foreach (IEntity entity in entities)
             {
                 global::NPOI.HSSF.UserModel.HSSFRow row = sheet.CreateRow(count) as
@@ -270,14 +272,15 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                             entityValue,
                             "excelConfigLanguage", columnInfo.TimeFormat);
                     }
-                    global::NPOI.HSSF.UserModel.HSSFCellStyle dataStyle =
+                    global::NPOI.HSSF.UserModel.HSSFCellStyle dataStyle = styles[index] = styles[index] ??
                         workBook.CreateCellStyle() as global::NPOI.HSSF.UserModel.HSSFCellStyle;
-                    global::NPOI.HSSF.UserModel.HSSFFont font =
+                    global::NPOI.HSSF.UserModel.HSSFFont font = fonts[index] = fonts[index] ??
                         workBook.CreateFont() as global::NPOI.HSSF.UserModel.HSSFFont;
                     this.SetRowHeight(row, columnInfo.FontHeight);
                     this.SetCellHeight(font, columnInfo.FontHeight);
                     this.SetCellBold(font, columnInfo.IsBold);
                     this.SetCellBorder(dataStyle, columnInfo.IsBorder);
+                    this.SetCellPosition(dataStyle, columnInfo.Position);
                     dataStyle.SetFont(font);
 
                     global::NPOI.HSSF.UserModel.HSSFCell cell = row.CreateCell(index) as
@@ -586,6 +589,8 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 workBook.GetSheetAt(0) as global::NPOI.HSSF.UserModel.HSSFSheet;
 
             int count = 1;
+            Dictionary<string, global::NPOI.HSSF.UserModel.HSSFCellStyle> styles = new Dictionary<string, global::NPOI.HSSF.UserModel.HSSFCellStyle>();
+            Dictionary<string, global::NPOI.HSSF.UserModel.HSSFFont> fonts = new Dictionary<string, global::NPOI.HSSF.UserModel.HSSFFont>();
             foreach (ExportCustomData row in customData)
             {
                 global::NPOI.HSSF.UserModel.HSSFRow hssfRow = sheet.CreateRow(count) as
@@ -593,10 +598,14 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 int index = 0;
                 foreach (ExportCustomColumn columnInfo in row.CustomColumns)
                 {
-                    global::NPOI.HSSF.UserModel.HSSFCellStyle dataStyle =
+                    //同样格式的单元格共用一个样式，xls的样式数有上限
+                    string styleKey = columnInfo.FontHeight + "," + columnInfo.IsBold + "," + columnInfo.IsBorder + "," + columnInfo.Position;
+                    global::NPOI.HSSF.UserModel.HSSFCellStyle dataStyle = styles.ContainsKey(styleKey) ? styles[styleKey] :
                         workBook.CreateCellStyle() as global::NPOI.HSSF.UserModel.HSSFCellStyle;
-                    global::NPOI.HSSF.UserModel.HSSFFont font =
+                    global::NPOI.HSSF.UserModel.HSSFFont font = fonts.ContainsKey(styleKey) ? fonts[styleKey] :
                         workBook.CreateFont() as global::NPOI.HSSF.UserModel.HSSFFont;
+                    styles[styleKey] = dataStyle;
+                    fonts[styleKey] = font;
                     this.SetRowHeight(hssfRow, columnInfo.FontHeight);
                     this.SetCellHeight(font, columnInfo.FontHeight);
                     this.SetCellBold(font, columnInfo.IsBold);
@@ -674,7 +683,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     IPropertyInfo iPropertyInfo = iEntityInfo.GetAllProperties().First(x => x.Name == columnInfo.PropertyName);
                     if (iPropertyInfo.DataType.BasicType == BasicDataType.ReferType)//若该字段为引用类型
                     {
-                        string key = columnInfo.ReferenceEntityName + "." + columnInfo.ReferencePropertyName;
+                        string key = columnInfo.PropertyName;
                         if (!cache.ContainsKey(key))
                         {
                             cache.Add(key, "");
@@ -695,8 +704,8 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     this.sheetInfo.AddPassCount();
                 }
                 this.sheetInfo.RowInfoList.Add(this.rowInfo);
-                this.resultInfo.SheetInfoList.Add(this.sheetInfo);
             }
+            this.resultInfo.SheetInfoList.Add(this.sheetInfo);
             return entityList;
         }
 
@@ -806,7 +815,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             List<ImportColumn> dataList = config.ImportColumnList.FindAll(
                 delegate(ImportColumn t)
                 {
-                    return t.ReferenceEntityName == referenEtityName;
+                    return t.ReferenceEntityName == referenEtityName && t.PropertyName == proInfo.Name;
                 });
             if (dataList == null)//若导入配置中没有相关的数据列的引用实体的配置
             {
@@ -821,8 +830,11 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             this.SetDataFieldFilter(criteria, dataList, dataRow, language);
             try
             {
-                this.SetReferEntityData(referenEtityName, criteria,
-                    iEntity, proInfo);
+                if (!this.SetReferEntityData(referenEtityName, criteria,
+                    iEntity, proInfo) && criteria.Filter != null)
+                {
+                    this.SetFieldError(string.Empty, proInfo.Name);
+                }
             }
             catch
             {

@@ -58,6 +58,16 @@ namespace VALRELIO.AppFrame.Services
         protected override void ShareQueryScheme(QueryScheme scheme)
         {
             SetCurrentUser();
+            bool? check = CheckCreateUser(scheme.QuerySchemeId);
+            if (check != null)
+            {
+                if (check == false)
+                    throw new AppFrameException(AppFrameErrorCode.CANNOT_MODIFY_OTHERS);
+            }
+            else
+            {
+                throw new AppFrameException(AppFrameErrorCode.CAN_FIND_QUERY_SCHEME_ID);
+            }
             scheme.AcceptChanges();
             Criteria fc = new Criteria();
             Filter f = Filter.Equal("QuerySchemeName", scheme.QuerySchemeName) & Filter.Equal("AccessType", (int)QuerySchemeAccessType.Public)

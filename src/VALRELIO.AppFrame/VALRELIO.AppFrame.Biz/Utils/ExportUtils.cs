@@ -102,7 +102,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         public static string GetCurrentTimeToString()
         {
-            return DateTime.Now.ToString("yyyyMMddhhmmss");
+            return DateTime.Now.ToString("yyyyMMddHHmmss");
         }
     }
 }

@@ -119,7 +119,7 @@ namespace VALRELIO.AppFrame.Controllers
         [VALRELIO.Runtime.WebUI.Direct.UIActionAttribute()]
         public QuerySchemePropertyInfo[] GetEntityProperties(string entityName)
         {
-            string cacheKey = entityName + cacheSuffix;
+            string cacheKey = entityName + "@" + GetCulture() + cacheSuffix;
             QuerySchemePropertyInfo[] queryProperties = null;
 
             var cache = Runtime.Common.Cache.CacheFactory.GetInstance();

@@ -75,7 +75,7 @@ namespace VALRELIO.AppFrame.Controllers
             ExportConfig exportConfig = ExportUtils.GetExportConfig(entityName, columnCode);
             IList<IEntity> entites = ExportUtils.GetEntites(queryPlan);
             Stream stream = ExportUtils.GetStream(entites, exportConfig);
-            string fileName = exportConfig.EntityAlias + DateTime.Now.ToString("yyyyMMddhhmmss") + ".xls";
+            string fileName = exportConfig.EntityAlias + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls";
             ExportUtils.Send(stream, fileName);
             return str;
         }
@@ -109,7 +109,7 @@ namespace VALRELIO.AppFrame.Controllers
             ExportConfig exportConfig = ExportUtils.GetExportConfig(entityName, columnCode);
             IList<IEntity> entites = ExportUtils.GetEntites(beginPage, endPage, queryPlan.Size, queryPlan);
             Stream stream = ExportUtils.GetStream(entites, exportConfig);
-            string fileName = exportConfig.EntityAlias + DateTime.Now.ToString("yyyyMMddhhmmss") + ".xls";
+            string fileName = exportConfig.EntityAlias + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls";
             ExportUtils.Send(stream, fileName);
             return str;
         }
@@ -119,7 +119,7 @@ namespace VALRELIO.AppFrame.Controllers
         {
             string result = string.Empty;
             VALRELIO.Services.FileService.ServerFileInfo info = new VALRELIO.Services.FileService.ServerFileInfo();
-            string str2 = VALRELIO.Services.FileService.Configuration.FileServerDefaultStorageDataFilesTempFullDir + @"\" + filePath;
+            string str2 = ImportUtils.GetTempFilePath(filePath);
             ExcelOperator operator2 = new ExcelOperator();
             Stream fileStream = ImportUtils.GetFileStream(str2);
             ImportConfig config = ImportUtils.GetImportConfig(entityName);
@@ -146,7 +146,7 @@ namespace VALRELIO.AppFrame.Controllers
         {
             string result = string.Empty;
             VALRELIO.Services.FileService.ServerFileInfo info = new VALRELIO.Services.FileService.ServerFileInfo();
-            string str2 = VALRELIO.Services.FileService.Configuration.FileServerDefaultStorageDataFilesTempFullDir + @"\" + filePath;
+            string str2 = ImportUtils.GetTempFilePath(filePath);
             ExcelOperator operator2 = new ExcelOperator();
             Stream fileStream = ImportUtils.GetFileStream(str2);
             ImportConfig config = ImportUtils.GetImportConfig(entityName);
@@ -173,7 +173,7 @@ namespace VALRELIO.AppFrame.Controllers
         {
             string result = string.Empty;
             VALRELIO.Services.FileService.ServerFileInfo info = new VALRELIO.Services.FileService.ServerFileInfo();
-            string str2 = VALRELIO.Services.FileService.Configuration.FileServerDefaultStorageDataFilesTempFullDir + @"\" + filePath;
+            string str2 = ImportUtils.GetTempFilePath(filePath);
             ImportConfig config = ImportUtils.GetImportConfig(entityName);
             config.FilePath = filePath;
             Stream fileStream = ImportUtils.GetFileStream(str2);
@@ -185,7 +185,7 @@ namespace VALRELIO.AppFrame.Controllers
         public virtual string GetEntities(string filePath, string entityName)
         {
             string result = string.Empty;
-            string str2 = VALRELIO.Services.FileService.Configuration.FileServerDefaultStorageDataFilesTempFullDir + @"\" + filePath;
+            string str2 = ImportUtils.GetTempFilePath(filePath);
             Stream fileStream = ImportUtils.GetFileStream(str2);
             ExcelOperator operator2 = new ExcelOperator();
             ImportConfig config = ImportUtils.GetImportConfig(entityName);
@@ -279,7 +279,7 @@ namespace VALRELIO.AppFrame.Controllers
         {
             string result = string.Empty;
             ImportConfig config = ImportUtils.SetImportMatchConfig(newMatchField);
-            string str2 = VALRELIO.Services.FileService.Configuration.FileServerDefaultStorageDataFilesTempFullDir + @"\" + config.FilePath;
+            string str2 = ImportUtils.GetTempFilePath(config.FilePath);
             Stream fileStream = ImportUtils.GetFileStream(str2);
             IConverter converter = ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
             ConvertResult result2 = converter.GetEntities(fileStream, config);
@@ -304,7 +304,7 @@ namespace VALRELIO.AppFrame.Controllers
         {
             string result = string.Empty;
             ImportConfig config = ImportUtils.SetImportMatchConfig(newMatchField);
-            string str2 = VALRELIO.Services.FileService.Configuration.FileServerDefaultStorageDataFilesTempFullDir + @"\" + config.FilePath;
+            string str2 = ImportUtils.GetTempFilePath(config.FilePath);
             Stream fileStream = ImportUtils.GetFileStream(str2);
             IConverter converter = ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
             ConvertResult result2 = converter.GetEntities(fileStream, config);
