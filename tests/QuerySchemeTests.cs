@@ -75,8 +75,9 @@ namespace AppFrame.Tests
             Assert.Equal("000003$CANNOT_MODIFY_OTHERS", Refused("UpdateQuerySchemePlan", "[{\"QuerySchemeId\":" + mine + ",\"QueryPlanText\":\"x\"}]").ErrorCode);
             Refused("DeleteQueryScheme", "[" + mine + "]");
             Assert.Equal("000003$CANNOT_MODIFY_OTHERS", Refused("ShareQueryScheme", "[{\"QuerySchemeId\":" + mine + "}]").ErrorCode);
+            Assert.Equal("000003$CANNOT_MODIFY_OTHERS", Refused("DefaultQueryScheme", "[{\"QuerySchemeId\":" + mine + "}]").ErrorCode);
             DataContextManager.SessionContext.UserID = "7";
-            Assert.Equal("Mine private", Schemes().Select(s => s.text + " " + s.accessType).Single());
+            Assert.Equal("Mine private False", Schemes().Select(s => s.text + " " + s.accessType + " " + s.IsDefault).Single());
         }
 
         [Fact]

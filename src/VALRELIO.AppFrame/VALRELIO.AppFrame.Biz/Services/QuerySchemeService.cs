@@ -161,6 +161,16 @@ namespace VALRELIO.AppFrame.Services
         protected override long DefaultQueryScheme(QueryScheme scheme)
         {
             SetCurrentUser();
+            bool? check = CheckCreateUser(scheme.QuerySchemeId);
+            if (check != null)
+            {
+                if (check == false)
+                    throw new AppFrameException(AppFrameErrorCode.CANNOT_MODIFY_OTHERS);
+            }
+            else
+            {
+                throw new AppFrameException(AppFrameErrorCode.CAN_FIND_QUERY_SCHEME_ID);
+            }
             long? oldDefulatID= CheckDefaultQueryScheme(scheme);
             if (oldDefulatID != null)
             {
