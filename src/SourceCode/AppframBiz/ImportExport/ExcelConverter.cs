@@ -600,12 +600,13 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 {
                     //同样格式的单元格共用一个样式，xls的样式数有上限
                     string styleKey = columnInfo.FontHeight + "," + columnInfo.IsBold + "," + columnInfo.IsBorder + "," + columnInfo.Position;
-                    global::NPOI.HSSF.UserModel.HSSFCellStyle dataStyle = styles.ContainsKey(styleKey) ? styles[styleKey] :
-                        workBook.CreateCellStyle() as global::NPOI.HSSF.UserModel.HSSFCellStyle;
-                    global::NPOI.HSSF.UserModel.HSSFFont font = fonts.ContainsKey(styleKey) ? fonts[styleKey] :
-                        workBook.CreateFont() as global::NPOI.HSSF.UserModel.HSSFFont;
-                    styles[styleKey] = dataStyle;
-                    fonts[styleKey] = font;
+                    if (!styles.ContainsKey(styleKey))
+                    {
+                        styles.Add(styleKey, workBook.CreateCellStyle() as global::NPOI.HSSF.UserModel.HSSFCellStyle);
+                        fonts.Add(styleKey, workBook.CreateFont() as global::NPOI.HSSF.UserModel.HSSFFont);
+                    }
+                    global::NPOI.HSSF.UserModel.HSSFCellStyle dataStyle = styles[styleKey];
+                    global::NPOI.HSSF.UserModel.HSSFFont font = fonts[styleKey];
                     this.SetRowHeight(hssfRow, columnInfo.FontHeight);
                     this.SetCellHeight(font, columnInfo.FontHeight);
                     this.SetCellBold(font, columnInfo.IsBold);
