@@ -46,7 +46,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 ConvertHeaderByEntity(config.ExportColumList, sb);
             }
             catch {
-                throw new ExcelOperateException("000009$ERROR_GET_HEADER");
+                throw new ExcelOperateException(ErrorCode.ERROR_GET_HEADER);
             }
             if (list != null && list.Count > 0)
             {
@@ -55,7 +55,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     ConvertDataByEntity(list, info.FullName, config.ExportColumList, sb);
                 }
                 catch {
-                    throw new ExcelOperateException("000010$ERROR_GET_DATA");
+                    throw new ExcelOperateException(ErrorCode.ERROR_GET_DATA);
                 }
             }
             string result = sb.ToString();
@@ -256,11 +256,11 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             if (customData == null)
             {
-                throw new ExcelOperateException("000006$CANNOT_FOUND_EXCELDATA");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELDATA);
             }
             if (customData.Count < 1)
             {
-                throw new ExcelOperateException("000006$CANNOT_FOUND_EXCELDATA");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELDATA);
             }
             StringBuilder csvText = new StringBuilder();
             this.ConvertHeaderByCustomData(csvText, customData[0]);
@@ -309,7 +309,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 entityList = GetIEntityList(ds, config);
             }
             catch {
-                throw new ExcelOperateException("000012$ERROR_DATA_TRANSFER");
+                throw new ExcelOperateException(ErrorCode.ERROR_DATA_TRANSFER);
             }
             finally
             {
@@ -763,13 +763,13 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             var mo = iEntityInfo as IPersistentEntityInfo;
             if (iEntityInfo == null)
             {
-                throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
             if (dao == null)
             {
                 if (mo == null)
                 {
-                    throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                    throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
                 }
                 return true;
             }

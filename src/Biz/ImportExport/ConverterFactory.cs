@@ -17,7 +17,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 case ConverterType.CSV:
                     return new CSVConverter();
                 default:
-                    throw new ExcelOperateException("000008$CANNOT_SUPPORT_FORMART");
+                    throw new ExcelOperateException(ErrorCode.CANNOT_SUPPORT_FORMART);
             }
         }
     }

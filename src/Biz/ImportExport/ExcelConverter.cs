@@ -484,12 +484,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             if (customData == null)
             {
-                throw new ExcelOperateException("000006$CANNOT_FOUND_EXCELDATA");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELDATA);
             }
 
             if (customData.Count < 1)
             {
-                throw new ExcelOperateException("000006$CANNOT_FOUND_EXCELDATA");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELDATA);
             }
 
             global::NPOI.HSSF.UserModel.HSSFWorkbook wk = new global::NPOI.HSSF.UserModel.HSSFWorkbook();
@@ -640,7 +640,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
             catch
             {
-                throw new ExcelOperateException("000012$ERROR_DATA_TRANSFER");
+                throw new ExcelOperateException(ErrorCode.ERROR_DATA_TRANSFER);
             }
             finally
             {
@@ -1315,14 +1315,14 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IPersistentEntityInfo iPersistentEntityInfo = iEntityInfo as IPersistentEntityInfo;
             if (iEntityInfo == null)
             {
-                throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
 
             if (iQueryEntityInfo == null)
             {
                 if (iPersistentEntityInfo == null)
                 {
-                    throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                    throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
                 }
                 else
                 {

@@ -27,7 +27,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntityInfo entityInfo = MetadataHelper.Instance.GetEntityInfo(entityName);
             if (entityInfo == null)
             {
-                throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
             ExportConfig config = new ExportConfig();
             config.EntityName = entityName;

@@ -16,7 +16,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 case "treeHandler":
                     return new TreeImportHandler();
                 default:
-                    throw new ExcelOperateException("000008$CANNOT_SUPPORT_FORMART");
+                    throw new ExcelOperateException(ErrorCode.CANNOT_SUPPORT_FORMART);
             }
         }
     }

@@ -173,7 +173,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
             catch
             {
-                throw new ExcelOperateException("000004$ERROR_FORMAT_XMLNODE");
+                throw new ExcelOperateException(ErrorCode.ERROR_FORMAT_XMLNODE);
             }
             finally
             {
@@ -196,7 +196,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
             catch
             {
-                throw new ExcelOperateException("000007$ERROR_FORMART_EXCEL");
+                throw new ExcelOperateException(ErrorCode.ERROR_FORMART_EXCEL);
             }
             finally
             {
@@ -297,7 +297,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             re = CheckFileExist(filepath);
             if (!re)
             {
-                throw new ExcelOperateException("000001$CANNOT_FOUND_EXCEL");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELFILE);
             }
 
             FileStream fs = null;
@@ -311,7 +311,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 {
                     fs.Close();
                 }
-                throw new ExcelOperateException("000011$CANNOT_LOAD_FILE");
+                throw new ExcelOperateException(ErrorCode.CANNOT_LOAD_FILE);
             }
 
             return fs;
@@ -323,7 +323,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             re = CheckFileExist(filepath);
             if (!re)
             {
-                throw new ExcelOperateException("000001$CANNOT_FOUND_EXCEL");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELFILE);
             }
 
             FileStream fs = null;
@@ -337,7 +337,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 {
                     fs.Close();
                 }
-                throw new ExcelOperateException("000011$CANNOT_LOAD_FILE");
+                throw new ExcelOperateException(ErrorCode.CANNOT_LOAD_FILE);
             }
 
             return fs;
@@ -356,7 +356,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 {
                     re.Close();
                 }
-                throw new ExcelOperateException("000011$CANNOT_LOAD_FILE");
+                throw new ExcelOperateException(ErrorCode.CANNOT_LOAD_FILE);
             }
 
             return re;
@@ -374,12 +374,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 path = HttpContext.Current.Server.MapPath(filepath.ToString());
                 if (!IsInTempFolder(path))
                 {
-                    throw new ExcelOperateException("000001$CANNOT_FOUND_EXCEL");
+                    throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELFILE);
                 }
             }
             catch
             {
-                throw new ExcelOperateException("000001$CANNOT_FOUND_EXCEL");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELFILE);
             }
 
             return path;
@@ -407,7 +407,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             string path = Path.GetFullPath(root + filePath);
             if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
             {
-                throw new ExcelOperateException("000001$CANNOT_FOUND_EXCEL");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELFILE);
             }
             return path;
         }
@@ -420,14 +420,14 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
             if (iEntityInfo == null)
             {
-                throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
 
             if (queryInfo == null)
             {
                 if (peInfo == null)
                 {
-                    throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                    throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
                 }
 
                 return true;

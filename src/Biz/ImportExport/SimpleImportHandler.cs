@@ -23,7 +23,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
             catch
             {
-                throw new ExcelOperateException("000004$ERROR_FORMAT_XMLNODE");
+                throw new ExcelOperateException(ErrorCode.ERROR_FORMAT_XMLNODE);
             }
 
             IService service = GetServiceByEntity(entityName);
@@ -87,12 +87,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             if (string.IsNullOrEmpty(entityName))
             {
-                throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
             IService service = ServiceFactory.GetService(entityName);
             if (service == null)
             {
-                throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
             return service;
         }

@@ -31,7 +31,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
                 entityName = context["entityName"].ToString();
                 importCtrlName = context["repeat"].ToString();
             } catch {
-                throw new ExcelOperateException("000004$ERROR_FORMAT_XMLNODE");
+                throw new ExcelOperateException(ErrorCode.ERROR_FORMAT_XMLNODE);
             }
             //获得服务
             IService service = GetServiceByEntity(entityName);
@@ -98,7 +98,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
                 SetChildNodes(DataList, tempKey, service, results, 0);
                 logger.EndWriteTraceLog(transacId, LogLevel.INFO, "结束插入树形数据");
             } catch {
-                throw new ExcelOperateException("000012$ERROR_DATA_TRANSFER");
+                throw new ExcelOperateException(ErrorCode.ERROR_DATA_TRANSFER);
             }
         }
 
@@ -206,11 +206,11 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
 
         private IService GetServiceByEntity(string entityName) {
             if (String.IsNullOrEmpty(entityName)) {
-                throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
             IService iService = VALRELIO.Runtime.Biz.Service.ServiceFactory.GetService(entityName);
             if (iService == null) {
-                throw new ExcelOperateException("000003$CANNOT_FOUND_ENTITY");
+                throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
             return iService;
         }
