@@ -15,18 +15,17 @@ using VALRELIO.Runtime.Metadata.Model.Query;
 
 namespace VALRELIO.Runtime.Metadata.Model
 {
-    /// <summary>Two naming dialects of the platform: each pair of names is one kind.</summary>
     public enum BasicDataType
     {
-        VALRELIOString = 1, MultilingualStringValue = VALRELIOString,
-        VALRELIOEnum = 2, Enum = VALRELIOEnum,
-        DataDict = 3, DataDictionary = DataDict, BaseDictType = DataDict,
-        ReferType = 4, ReferenceType = ReferType, EntityType = ReferType,
-        Double = 5, DouableValue = Double,
-        Long = 6, LongValue = Long,
-        Decimal = 7, DecimalValue = Decimal,
-        Integer = 8, IntegerValue = Integer,
-        Boolean = 9, BooleanValue = Boolean,
+        VALRELIOString = 1,
+        VALRELIOEnum = 2,
+        DataDict = 3,
+        ReferType = 4,
+        Double = 5,
+        Long = 6,
+        Decimal = 7,
+        Integer = 8,
+        Boolean = 9,
         DateTime = 10
     }
 

@@ -181,7 +181,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 case BasicDataType.DateTime:
                     data = this.GetDateTimeField(iPropertyInfo.Name, entity, timeFormat);
                     break;
-                case BasicDataType.MultilingualStringValue:
+                case BasicDataType.VALRELIOString:
                     if (iPropertyInfo.IsMultilingual)
                     {
                         data = this.GetMultilingualField(iPropertyInfo.Name, entity, language);
@@ -191,10 +191,10 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                         data = entity.Get(iPropertyInfo.Name);
                     }
                     break;
-                case BasicDataType.Enum:
+                case BasicDataType.VALRELIOEnum:
                     data = this.GetVALRELIOEnumField(iPropertyInfo, entity, language);
                     break;
-                case BasicDataType.DataDictionary:
+                case BasicDataType.DataDict:
                     data = this.GetDataDictField(iPropertyInfo, entity, language);
                     break;
                 default:
@@ -349,7 +349,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     if (string.IsNullOrEmpty(columnInfo.ReferenceEntityName))
                     {
                         proInfo = info.GetAllProperties().First(x => x.Name == columnInfo.PropertyName);
-                        if (proInfo.DataType.BasicType == BasicDataType.ReferenceType)
+                        if (proInfo.DataType.BasicType == BasicDataType.ReferType)
                         {
                             SetReferEntity(proInfo, iEntity, excelConfig, rowData, string.Empty);
                         }
@@ -396,7 +396,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             {
                 switch (proInfo.DataType.BasicType)
                 {
-                    case BasicDataType.MultilingualStringValue:
+                    case BasicDataType.VALRELIOString:
                         if (proInfo.IsMultilingual)
                         {
                             this.ImportMultilingualField(proInfo, dataValue, iEntity, language);
@@ -406,28 +406,28 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                             this.ImportStringField(proInfo, dataValue, iEntity);
                         }
                         break;
-                    case BasicDataType.DouableValue:
+                    case BasicDataType.Double:
                         this.ImportDoubleField(proInfo, dataValue, iEntity, dataField.ColumnName);
                         break;
-                    case BasicDataType.Enum:
+                    case BasicDataType.VALRELIOEnum:
                         this.ImportVALRELIOEnumField(proInfo, dataValue, iEntity, language, dataField.ColumnName);
                         break;
-                    case BasicDataType.LongValue:
+                    case BasicDataType.Long:
                         this.ImportLongField(proInfo, dataValue, iEntity, dataField.ColumnName);
                         break;
-                    case BasicDataType.DecimalValue:
+                    case BasicDataType.Decimal:
                         this.ImportDecimalField(proInfo, dataValue, iEntity, dataField.ColumnName);
                         break;
-                    case BasicDataType.IntegerValue:
+                    case BasicDataType.Integer:
                         this.ImportIntegerField(proInfo, dataValue, iEntity, dataField.ColumnName);
                         break;
-                    case BasicDataType.DataDictionary:
+                    case BasicDataType.DataDict:
                         this.ImportDataDictField(proInfo, dataValue, iEntity, language);
                         break;
                     case BasicDataType.DateTime:
                         this.ImportDateTimeField(proInfo, dataValue, iEntity, dataField.ColumnName);
                         break;
-                    case BasicDataType.BooleanValue:
+                    case BasicDataType.Boolean:
                         this.ImportBooleanField(proInfo, dataValue, iEntity);
                         break;
                     default:

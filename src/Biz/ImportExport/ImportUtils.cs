@@ -105,7 +105,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             Dictionary<string, IPropertyInfo > re = new Dictionary<string, IPropertyInfo >();
             foreach (IPropertyInfo propertyInfo in iEntityInfo.GetAllProperties())
             {
-                if (propertyInfo.DataType.BasicType == BasicDataType.EntityType)
+                if (propertyInfo.DataType.BasicType == BasicDataType.ReferType)
                 {
                     re.Add(propertyInfo.Name, propertyInfo);
                     continue;
@@ -123,7 +123,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 IEntityInfo re1 = MetadataHelper.Instance.GetEntityInfo(re[key].DataType.FullTypeName);
                 foreach (IPropertyInfo propertyInfo in re1.GetAllProperties())
                 {
-                    if (propertyInfo.DataType.BasicType == BasicDataType.EntityType ||
+                    if (propertyInfo.DataType.BasicType == BasicDataType.ReferType ||
                         propertyInfo.IsKey )
                     {
                         continue;

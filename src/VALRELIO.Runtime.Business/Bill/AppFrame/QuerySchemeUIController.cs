@@ -335,7 +335,7 @@ namespace VALRELIO.AppFrame.Controllers
             int culture = GetCulture();
             System.Globalization.CultureInfo cultureInfo = System.Globalization.CultureInfo.GetCultureInfo(culture);
 
-            if (property.DataType.BasicType == BasicDataType.Enum)
+            if (property.DataType.BasicType == BasicDataType.VALRELIOEnum)
             {
                 string enumTypeName = property.DataType.FullTypeName;
                 IEnumInfo enumInfo = MetadataHelper.Instance.GetEnumInfo(enumTypeName);
@@ -346,7 +346,7 @@ namespace VALRELIO.AppFrame.Controllers
                     valueRange.Add(itemInfo.Name);
                 }
             }
-            else if (property.DataType.BasicType == BasicDataType.BaseDictType)
+            else if (property.DataType.BasicType == BasicDataType.DataDict)
             {
                 string dictId = property.DataType.FullTypeName.Split('#')[0];
 
