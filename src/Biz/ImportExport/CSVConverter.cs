@@ -32,8 +32,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         public Stream GetStream(IList<IEntity> entityList, ExportConfig config) { 
             IEntityInfo info = VALRELIO.Runtime.DataObject.MetadataHelper.Instance.GetEntityInfo(config.EntityName);
-            byte[] bytesResult = new byte[0];
-            bytesResult =  ConvertByEntity(entityList, info, config);
+            byte[] bytesResult = ConvertByEntity(entityList, info, config);
             Stream resultStream = ExcelOperator.BytesToStream(bytesResult);
             return resultStream;
         }
@@ -124,9 +123,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         }
         private bool IsInDataCache(string referenceEntityName, Dictionary<string, List<IEntity>> dataCache)
         {
-            bool isInDataCache = false;
-            isInDataCache = dataCache.ContainsKey(referenceEntityName);
-            return isInDataCache;
+            return dataCache.ContainsKey(referenceEntityName);
         }
         private List<IEntity> GetReferenceDataList(Dictionary<string, List<IEntity>> dataCache, string shortMainEntityName, string referenceEntityName, bool isInDataCache, object value)
         {
@@ -163,15 +160,13 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             {
                 return null;
             }
-            string[] result = iEntity.GetProperties();
-            bool isContained = result.Any(x => x == (propertyName));
+            string[] entityProperties = iEntity.GetProperties();
+            bool isContained = entityProperties.Any(x => x == (propertyName));
             if (!isContained)
             {
                 return null;
             }
-            object data = null;
-            data = GetDataByTypes(proInfo.DataType.BasicType, iEntity, timeFormat, language, proInfo);
-            return data;
+            return GetDataByTypes(proInfo.DataType.BasicType, iEntity, timeFormat, language, proInfo);
         }
         private object GetDataByTypes(BasicDataType type, IEntity entity, string timeFormat, string language, IPropertyInfo iPropertyInfo)
         {
@@ -205,13 +200,11 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         }
         private object GetDataByEntityType(IEntity entity, string referenceEntityName, string propertyName, string referencePropertyName, Dictionary<string, List<IEntity>> dataCache, string timeFormat)
         {
-            bool isInDataCache = false;
             object value = null;
-            isInDataCache = this.IsInDataCache(referenceEntityName,dataCache);
+            bool isInDataCache = this.IsInDataCache(referenceEntityName,dataCache);
             List<IEntity> referenceEntityList = this.GetReferenceDataList(dataCache, propertyName, referenceEntityName, isInDataCache, entity);
             if (referenceEntityList.Count > 0)
             {
-                referenceEntityList[0].Get(referencePropertyName);
                 value = this.GetDataBySimpleTypes(referencePropertyName, referenceEntityName, entity, "excelConfigLanguage",timeFormat);
             }
             return value;
@@ -286,7 +279,6 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             {
                 foreach (var column in customData[i].CustomColumns)
                 {
-                    object fieldValue = column.Value;
                     sb.Append(this.GetCsvField(column.Value) + ",");
                 }
                 sb.Append("\r\n");
@@ -331,7 +323,6 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
             int rowCount = ds.Tables[0].Rows.Count;
             this.sheetInfo = new SheetInfo();
-            string sheetName = string.Empty;
             IEntityInfo info = VALRELIO.Runtime.DataObject.MetadataHelper.Instance.GetEntityInfo(excelConfig.EntityName);
             for (int i = 0; i < rowCount; i++)
             {
@@ -374,24 +365,23 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void SetSimpleDataFiled(DataSet ds, DataRow dataRow, string columnName, IEntity entity, IPropertyInfo propertyInfo, ImportColumn columnInfo)
         {
             bool isContained = ds.Tables[0].Columns.Contains(columnName);
-            string str = string.Empty;
+            string dataValue = string.Empty;
             if (isContained)
             {
-                str = dataRow.Field<string>(columnName);
+                dataValue = dataRow.Field<string>(columnName);
             }
-            if (string.IsNullOrEmpty(str))
+            if (string.IsNullOrEmpty(dataValue))
             {
                 entity.Set(propertyInfo.Name, null);
                 return;
             }
             else
             {
-                SetDataField(str, columnInfo, propertyInfo, entity, string.Empty);
+                SetDataField(dataValue, columnInfo, propertyInfo, entity, string.Empty);
             }
         }
         private void SetDataField(string dataValue, ImportColumn dataField, IPropertyInfo proInfo, IEntity iEntity, string language)
         {
-            string basicType = proInfo.DataType.BasicType.ToString();
             try
             {
                 switch (proInfo.DataType.BasicType)
@@ -443,8 +433,8 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void SetReferEntity(IPropertyInfo proInfo, IEntity iEntity, ImportConfig config, DataRow dataRow, string language)
         {
             //set properties's reference property's filter
-            string referenEtityName = proInfo.DataType.FullTypeName;
-            List<ImportColumn> filterDataList = config.ImportColumnList.FindAll(delegate(ImportColumn t) { return t.ReferenceEntityName == referenEtityName; });
+            string referenceEntityName = proInfo.DataType.FullTypeName;
+            List<ImportColumn> filterDataList = config.ImportColumnList.FindAll(delegate(ImportColumn t) { return t.ReferenceEntityName == referenceEntityName; });
             if (filterDataList == null || filterDataList.Count == 0)
             {
                 return;
@@ -454,7 +444,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
             try
             {
-                if (!this.SetReferEntityData(referenEtityName, criteria, iEntity, proInfo) && criteria.Filter != null)
+                if (!this.SetReferEntityData(referenceEntityName, criteria, iEntity, proInfo) && criteria.Filter != null)
                 {
                     this.SetFieldError(string.Empty, proInfo.Name);
                 }
@@ -473,12 +463,11 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 return result;
             }
             IService service = ServiceFactory.GetService(referEntityName);
-            int count = (service as IBaseEntityService).GetEntityListCount(criteria);
+            (service as IBaseEntityService).GetEntityListCount(criteria);
             IPagedList referEntityList = (service as IBaseEntityService).GetPagedEntityList(criteria, 5, 0, false);
             if (referEntityList != null && referEntityList.Entities.Count == 1)
             {
-                IEntity referEntity = EntityFactory.CreateEntity(referEntityName);
-                referEntity = referEntityList.Entities[0] as IEntity;
+                IEntity referEntity = referEntityList.Entities[0] as IEntity;
                 iEntity.SetEntity(proInfo.Name, referEntity);
                 result = true;
             }
@@ -495,8 +484,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IList referEntityList = (service as IBaseEntityService).GetEntityList(criteria);
             if(referEntityList != null && referEntityList.Count == 1)
             {
-                IEntity referEntity = EntityFactory.CreateEntity(referEntityName);
-                referEntity = referEntityList[0] as IEntity;
+                IEntity referEntity = referEntityList[0] as IEntity;
                 iEntity.SetEntity(proInfo.Name, referEntity);
                 result = true;
             }
@@ -510,16 +498,14 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             CultureInfo culture = CultureInfo.CurrentCulture;
             MultilingualString ms = iEntity.GetMultilingualString(proInfo.Name);
-            string fielLanugage = culture.Name.Replace("-", "_");
-            ms.SetValue(value,fielLanugage);
+            string fieldLanguage = culture.Name.Replace("-", "_");
+            ms.SetValue(value,fieldLanguage);
             iEntity.SetMultilingualString(proInfo.Name, ms);
         }
         private void ImportDoubleField(IPropertyInfo proInfo, string value, IEntity iEntity, string columnName)
         {
             double result;
-            bool bo = false;
-            bo = double.TryParse(value, out result);
-            if (bo)
+            if (double.TryParse(value, out result))
             {
                 iEntity.SetDouble(proInfo.Name, double.Parse(value));
             }
@@ -531,9 +517,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void ImportDateTimeField(IPropertyInfo proInfo, string value, IEntity iEntity, string columnName)
         {
             DateTime result = new DateTime();
-            bool bo = false;
-            bo = DateTime.TryParse(value, out result);
-            if (bo)
+            if (DateTime.TryParse(value, out result))
             {
                 iEntity.SetDateTime(proInfo.Name, result);
             }
@@ -546,9 +530,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void ImportDecimalField(IPropertyInfo proInfo, string value, IEntity iEntity, string columnName)
         {
             decimal result;
-            bool bo = false;
-            bo = decimal.TryParse(value, out result);
-            if (bo)
+            if (decimal.TryParse(value, out result))
             {
                 iEntity.SetDecimal(proInfo.Name, result);
             }
@@ -560,9 +542,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void ImportFloatField(IPropertyInfo proInfo, string value, IEntity iEntity, string columnName)
         {
             float result;
-            bool bo = false;
-            bo = float.TryParse(value, out result);
-            if (bo)
+            if (float.TryParse(value, out result))
             {
                 iEntity.SetFloat(proInfo.Name, result);
             }
@@ -574,9 +554,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void ImportLongField(IPropertyInfo proInfo, string value, IEntity iEntity, string columnName)
         {
             long result;
-            bool bo = false;
-            bo = long.TryParse(value, out result);
-            if (bo)
+            if (long.TryParse(value, out result))
             {
                 iEntity.SetLong(proInfo.Name, result);
             }
@@ -588,9 +566,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void ImportIntegerField(IPropertyInfo proInfo, string value, IEntity iEntity, string columnName)
         {
             int result;
-            bool bo = false;
-            bo = int.TryParse(value, out result);
-            if (bo)
+            if (int.TryParse(value, out result))
             {
                 iEntity.SetInteger(proInfo.Name, result);
             }
@@ -602,9 +578,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void ImportCharField(IPropertyInfo proInfo, string value, IEntity iEntity, string columnName)
         {
             char result;
-            bool bo = false;
-            bo = char.TryParse(value, out result);
-            if (bo)
+            if (char.TryParse(value, out result))
             {
                 iEntity.SetChar(proInfo.Name, result);
             }
@@ -686,10 +660,10 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             bool isContained = dataRow.Table.Columns.Contains(dataList[0].ColumnName);
             string fieldValue = string.Empty;
-            string isQuery = "close";
+            string filterState = "close";
             if (isContained)
             {
-                isQuery = "ON";
+                filterState = "ON";
                 fieldValue = dataRow[dataList[0].ColumnName].ToString();
             }
             Filter filter = Filter.New(dataList[0].ReferencePropertyName, OperatorType.Equals, fieldValue, language);
@@ -697,17 +671,17 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             foreach (ImportColumn dataField in dataList)
             {
                 isContained = dataRow.Table.Columns.Contains(dataField.ColumnName);
-                if (isQuery == "close" && isContained != false)
+                if (filterState == "close" && isContained != false)
                 {
                     filter = this.GetFilter(dataField.ReferencePropertyName, dataRow[dataField.ColumnName].ToString(), language, OperatorType.Equals);
-                    isQuery = "ON";
+                    filterState = "ON";
                 }
                 else if (isContained)
                 {
                     filter = filter & this.GetFilter(dataField.ReferencePropertyName, dataRow[dataField.ColumnName].ToString(), language, OperatorType.Equals);
                 }
             }
-            if (isQuery == "close")
+            if (filterState == "close")
             {
                 return;
             }
@@ -726,9 +700,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         private string GetCurrentTimeToString()
         {
-            string timeStr = string.Empty;
-            timeStr = DateTime.Now.ToString("yyyyMMddhhmmss");
-            return timeStr;
+            return DateTime.Now.ToString("yyyyMMddhhmmss");
         }
 
         private string GetCurrentTimeToString(string format, DateTime time)
@@ -759,15 +731,15 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         #region other
         private bool CheckIsEntity(IEntityInfo iEntityInfo)
         {
-            var dao = iEntityInfo as IQueryEntityInfo;
-            var mo = iEntityInfo as IPersistentEntityInfo;
+            var iQueryEntityInfo = iEntityInfo as IQueryEntityInfo;
+            var iPersistentEntityInfo = iEntityInfo as IPersistentEntityInfo;
             if (iEntityInfo == null)
             {
                 throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
             }
-            if (dao == null)
+            if (iQueryEntityInfo == null)
             {
-                if (mo == null)
+                if (iPersistentEntityInfo == null)
                 {
                     throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_ENTITY);
                 }

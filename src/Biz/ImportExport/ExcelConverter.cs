@@ -34,8 +34,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         public Stream GetStream(IList<IEntity> entityList, ExportConfig config)
         {
             IEntityInfo entityInfo = MetadataHelper.Instance.GetEntityInfo(config.EntityName);
-            Stream stream = this.ConvertByEntity(entityList, entityInfo, config);
-            return stream;
+            return this.ConvertByEntity(entityList, entityInfo, config);
         }
 
 
@@ -62,7 +61,6 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             global::XlsLib.XlsDocument xls)
         {
             global::XlsLib.Worksheet workSheet = xls.Workbook.Worksheets[0];
-            int count = workSheet.Cells.Count;
             global::XlsLib.Cells cells = workSheet.Cells;
             int index = 1;
             foreach (ExportColumn columnInfo in columns)
@@ -152,9 +150,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private bool IsInDataCache(string referenceEntityName,
             Dictionary<string, List<IEntity>> dataCache)
         {
-            bool isInDataCache = false;
-            isInDataCache = dataCache.ContainsKey(referenceEntityName);
-            return isInDataCache;
+            return dataCache.ContainsKey(referenceEntityName);
         }
 
         private List<IEntity> GetReferenceDataList(Dictionary<string, List<IEntity>> dataCache,
@@ -191,8 +187,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntityInfo info, ExportConfig config)
         {
             global::NPOI.HSSF.UserModel.HSSFWorkbook wk = new global::NPOI.HSSF.UserModel.HSSFWorkbook();
-            global::NPOI.HSSF.UserModel.HSSFSheet sheet =
-                wk.CreateSheet("sheet1") as global::NPOI.HSSF.UserModel.HSSFSheet;
+            wk.CreateSheet("sheet1");
             this.ConvertHeaderByEntity(config.ExportColumList, wk);
             if (list != null && list.Count > 0)
             {
@@ -319,16 +314,14 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             string propertyName, string referencePropertyName,
             Dictionary<string, List<IEntity>> dataCache, string timeFormat)
         {
-            bool isInDataCache = false;
             object data = null;
-            isInDataCache = this.IsInDataCache(referenceEntityName, dataCache);
+            bool isInDataCache = this.IsInDataCache(referenceEntityName, dataCache);
             List<IEntity> referenceDatalist = this.GetReferenceDataList(dataCache,
                 propertyName,
                 referenceEntityName,
                 isInDataCache, entity);
             if (referenceDatalist.Count > 0)
             {
-                object eValue = referenceDatalist[0].Get(referencePropertyName);
                 data = this.GetDataBySimpleTypes(referencePropertyName, referenceEntityName,
                     entity, "excelConfigLanguage", timeFormat);
 
@@ -365,16 +358,14 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 return null;
             }
             //获取实体的属性列表
-            string[] entityPorperties = iEntity.GetProperties();
-            bool containsProperty = entityPorperties.Any(x => x == propertyName);
+            string[] entityProperties = iEntity.GetProperties();
+            bool containsProperty = entityProperties.Any(x => x == propertyName);
             if (!containsProperty)
             {
                 return null;
             }
-            object proValue = null;
-            proValue = this.GetDataByTypes(iPropertyInfo.DataType.BasicType, iEntity,
+            return this.GetDataByTypes(iPropertyInfo.DataType.BasicType, iEntity,
                 timeFormat, language, iPropertyInfo);
-            return proValue;
         }
 
         /// <summary>
@@ -493,8 +484,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
 
             global::NPOI.HSSF.UserModel.HSSFWorkbook wk = new global::NPOI.HSSF.UserModel.HSSFWorkbook();
-            global::NPOI.HSSF.UserModel.HSSFSheet sheet =
-                wk.CreateSheet("sheet1") as global::NPOI.HSSF.UserModel.HSSFSheet;
+            wk.CreateSheet("sheet1");
             this.ConvertHeaderByCustomData(wk, customData[0]);
             this.ConvertDataByCustomData(wk, customData);
             Stream stream = new MemoryStream();
@@ -508,7 +498,6 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void ConvertHeaderByCustomData(global::XlsLib.XlsDocument xls, ExportCustomData rowData)
         {
             global::XlsLib.Worksheet workSheet = xls.Workbook.Worksheets[0];
-            int count = workSheet.Cells.Count;
             global::XlsLib.Cells cells = workSheet.Cells;
             int index = 1;
             foreach (ExportCustomColumn columnInfo in rowData.CustomColumns)
@@ -630,9 +619,9 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         /// <returns>转换结果</returns>
         public ConvertResult GetEntities(Stream fileStream, ImportConfig config)
         {
-            ExcelOperator eo = new ExcelOperator();
+            ExcelOperator excelOperator = new ExcelOperator();
             this.resultInfo = new ConvertResult();
-            DataSet ds = eo.GetExcelData(fileStream);
+            DataSet ds = excelOperator.GetExcelData(fileStream);
             IList<IEntity> entityList = null;
             try
             {
@@ -664,7 +653,6 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             int rows = ds.Tables[0].Rows.Count;//行数（导入的记录数）
             this.sheetInfo = new SheetInfo();//存储工作表信息
-            string serviceName = string.Empty;
 
             IList<IEntity> entityList = new List<IEntity>();
             IEntityInfo iEntityInfo = MetadataHelper.Instance.GetEntityInfo(excelConfig.EntityName);//获取实体属性信息
@@ -749,7 +737,6 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         private void SetDataField(string dataValue, ImportColumn dataField,
             IPropertyInfo proInfo, IEntity iEntity, string language)
         {
-            string proType = proInfo.DataType.BasicType.ToString();
             try
             {
                 switch (proInfo.DataType.BasicType)
@@ -811,12 +798,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             ImportConfig config, DataRow dataRow, string language)
         {
             //通过实体元数据获取实体属性引用的实体名称
-            string referenEtityName = proInfo.DataType.FullTypeName;
+            string referenceEntityName = proInfo.DataType.FullTypeName;
             //通过引用实体名称从导入配置中找到与引用实体相关的列
             List<ImportColumn> dataList = config.ImportColumnList.FindAll(
                 delegate(ImportColumn t)
                 {
-                    return t.ReferenceEntityName == referenEtityName && t.PropertyName == proInfo.Name;
+                    return t.ReferenceEntityName == referenceEntityName && t.PropertyName == proInfo.Name;
                 });
             if (dataList == null)//若导入配置中没有相关的数据列的引用实体的配置
             {
@@ -831,7 +818,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             this.SetDataFieldFilter(criteria, dataList, dataRow, language);
             try
             {
-                if (!this.SetReferEntityData(referenEtityName, criteria,
+                if (!this.SetReferEntityData(referenceEntityName, criteria,
                     iEntity, proInfo) && criteria.Filter != null)
                 {
                     this.SetFieldError(string.Empty, proInfo.Name);
@@ -865,8 +852,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IPagedList pageList = ((IQueryService)iService).GetPagedEntityList(criteria, 5, 0, false);
             if (pageList != null && pageList.Entities.Count == 1)
             {
-                IEntity refIEntity = EntityFactory.CreateEntity(referEntityName);
-                refIEntity = pageList.Entities[0] as IEntity;
+                IEntity refIEntity = pageList.Entities[0] as IEntity;
                 iEntity.SetEntity(proInfo.Name, refIEntity);
                 result = true;
             }
@@ -894,8 +880,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             System.Collections.IList ilist = ((IQueryService)iService).GetEntityList(criteria);
             if (ilist != null && ilist.Count == 1)
             {
-                IEntity refIEntity = EntityFactory.CreateEntity(referEntityName);
-                refIEntity = ilist[0] as IEntity;
+                IEntity refIEntity = ilist[0] as IEntity;
                 iEntity.SetEntity(proInfo.Name, refIEntity);
                 result = true;
             }
@@ -943,9 +928,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntity iEntity, string columnName)
         {
             double dummy;
-            bool resul = false;
-            resul = double.TryParse(value, out dummy);
-            if (resul)
+            if (double.TryParse(value, out dummy))
             {
                 iEntity.SetDouble(proInfo.Name, double.Parse(value));
             }
@@ -966,9 +949,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntity iEntity, string columnName)
         {
             DateTime datetime = new DateTime();
-            bool resul = false;
-            resul = DateTime.TryParse(value, out datetime);
-            if (resul)
+            if (DateTime.TryParse(value, out datetime))
             {
                 iEntity.SetDateTime(proInfo.Name, datetime);
             }
@@ -989,9 +970,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntity iEntity, string columnName)
         {
             decimal dummy;
-            bool resul = false;
-            resul = decimal.TryParse(value, out dummy);
-            if (resul)
+            if (decimal.TryParse(value, out dummy))
             {
                 iEntity.SetDecimal(proInfo.Name, dummy);
             }
@@ -1012,9 +991,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntity iEntity, string columnName)
         {
             float dummy;
-            bool resul = false;
-            resul = float.TryParse(value, out dummy);
-            if (resul)
+            if (float.TryParse(value, out dummy))
             {
                 iEntity.SetFloat(proInfo.Name, dummy);
             }
@@ -1035,9 +1012,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntity iEntity, string columnName)
         {
             long dummy;
-            bool resul = false;
-            resul = long.TryParse(value, out dummy);
-            if (resul)
+            if (long.TryParse(value, out dummy))
             {
                 iEntity.SetLong(proInfo.Name, dummy);
             }
@@ -1058,9 +1033,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntity iEntity, string columnName)
         {
             int dummy;
-            bool resul = false;
-            resul = int.TryParse(value, out dummy);
-            if (resul)
+            if (int.TryParse(value, out dummy))
             {
                 iEntity.SetInteger(proInfo.Name, dummy);
             }
@@ -1082,9 +1055,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IEntity iEntity, string columnName)
         {
             char dummy;
-            bool resul = false;
-            resul = char.TryParse(value, out dummy);
-            if (resul)
+            if (char.TryParse(value, out dummy))
             {
                 iEntity.SetChar(proInfo.Name, dummy);
             }
@@ -1203,11 +1174,11 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             bool containsColumn = dataRow.Table.Columns.Contains(dataList[0].ColumnName);
             string dataValue = string.Empty;
-            string sinID = "close";
+            string filterState = "close";
 
             if (containsColumn)
             {
-                sinID = "ON";
+                filterState = "ON";
                 dataValue = dataRow[dataList[0].ColumnName].ToString();
 
             }
@@ -1217,12 +1188,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             foreach (ImportColumn columnInfo in dataList)
             {
                 containsColumn = dataRow.Table.Columns.Contains(columnInfo.ColumnName);
-                if (sinID == "close" && containsColumn != false)
+                if (filterState == "close" && containsColumn != false)
                 {
                     filter = this.GetFilter(columnInfo.ReferencePropertyName,
                         dataRow[columnInfo.ColumnName].ToString(), 
                         language, OperatorType.Equal);
-                    sinID = "ON";
+                    filterState = "ON";
                 }
                 else if (containsColumn)
                 {
@@ -1230,7 +1201,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                         dataRow[columnInfo.ColumnName].ToString(), language, OperatorType.Equal);
                 }
             }
-            if (sinID == "close")
+            if (filterState == "close")
             {
                 return;
             }
@@ -1268,9 +1239,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         private string GetCurrentTimeToString()
         {
-            string currentTime = string.Empty;
-            currentTime = DateTime.Now.ToString("yyyyMMddhhmmss");
-            return currentTime;
+            return DateTime.Now.ToString("yyyyMMddhhmmss");
         }
 
         private string GetCurrentTimeToString(string format, DateTime time)
@@ -1362,10 +1331,10 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         }
 
 
-        private void SetCellPosition(global::XlsLib.XF cellStyle, HorizontalAlignment positon)
+        private void SetCellPosition(global::XlsLib.XF cellStyle, HorizontalAlignment position)
         {
-            string className = positon.ToString();
-            switch (className)
+            string alignment = position.ToString();
+            switch (alignment)
             {
                 case "Centered":
                     cellStyle.HorizontalAlignment = global::XlsLib.HorizontalAlignments.Centered;
@@ -1466,10 +1435,10 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             font.FontHeightInPoints = (short)height;
         }
 
-        private void SetCellPosition(global::NPOI.HSSF.UserModel.HSSFCellStyle cellStyle, HorizontalAlignment positon)
+        private void SetCellPosition(global::NPOI.HSSF.UserModel.HSSFCellStyle cellStyle, HorizontalAlignment position)
         {
-            string className = positon.ToString();
-            switch (className)
+            string alignment = position.ToString();
+            switch (alignment)
             {
                 case "Centered":
                     cellStyle.Alignment = global::NPOI.SS.UserModel.HorizontalAlignment.Center;

@@ -190,7 +190,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         public List<string> GetExcelColunmsForXLS(Stream fileStream)
         {
             XlsDocument xls = new XlsDocument(fileStream);
-            int colCount = int.Parse(xls.Workbook.Worksheets[0].Rows[1].CellCount.ToString());
+            int colCount = xls.Workbook.Worksheets[0].Rows[1].CellCount;
 
             if (colCount == 0)
             {
@@ -222,7 +222,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             //dataset增加DataTable
             DataTable dt = new DataTable("ExcelData");
 
-            int colCount = int.Parse(xls.Workbook.Worksheets[0].Rows[1].MaxCellCol.ToString());
+            int colCount = xls.Workbook.Worksheets[0].Rows[1].MaxCellCol;
 
             if (colCount == 0)
             {
@@ -390,8 +390,6 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 throw new ExcelOperateException(ErrorCode.ERROR_FORMART_EXCEL);
             }
 
-            int sheetCount = xls.Workbook.Worksheets.Count;
-
             DataSet ds = new DataSet();
 
             //存储excel中的有效列对应的序号.
@@ -423,7 +421,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         public List<string> GetExcelColunms(Stream fileStream)
         {
             //创建Excel Workbook 实例
-            HSSFWorkbook workbook = new HSSFWorkbook();
+            HSSFWorkbook workbook;
 
             try
             {
@@ -486,7 +484,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             Stream fileStream = ImportUtils.GetFileStream(filePath);
 
             //创建Excel Workbook 实例
-            HSSFWorkbook workBook = new HSSFWorkbook();
+            HSSFWorkbook workBook;
 
             try
             {
@@ -532,7 +530,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         public DataSet GetExcelData(Stream stream)
         {
-            HSSFWorkbook workBook = new HSSFWorkbook();
+            HSSFWorkbook workBook;
 
             try
             {
@@ -672,9 +670,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         public static T DeserializeToObject<T>(string jsonString)
         {
-            T obj = default(T);
-            obj = JSONHelper.DeserializeToObject<T>(jsonString);
-            return obj;
+            return JSONHelper.DeserializeToObject<T>(jsonString);
         }
 
         public DataSet GetDataSetByCSV(string fileName)
@@ -745,9 +741,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             DataSet ds = new DataSet();
 
-            DataTable dt = new DataTable();
-
-            dt = GetDataTableByStreamReader(reader);
+            DataTable dt = GetDataTableByStreamReader(reader);
 
             ds.Tables.Add(dt);
 
@@ -763,28 +757,28 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             String strLine = "";
 
             //表内容依据分隔符分割后的字符串数组
-            String[] arrong;
+            String[] fields;
 
             //表头列数
             int iColumnCounts = 0;
 
             //表头行标识
-            bool isFrist = true;
+            bool isFirst = true;
 
             while ((strLine = reader.ReadLine()) != null)
             {
                 //根据逗号进行内容分割
-                arrong = strLine.Split(new char[] { ',' });
+                fields = strLine.Split(new char[] { ',' });
 
-                if (isFrist)
+                if (isFirst)
                 {
-                    isFrist = false;
-                    iColumnCounts = arrong.Length;
+                    isFirst = false;
+                    iColumnCounts = fields.Length;
                     for (int i = 0; i < iColumnCounts; i++)
                     {
-                        if (!string.IsNullOrEmpty(arrong[i]))
+                        if (!string.IsNullOrEmpty(fields[i]))
                         {
-                            DataColumn dc = new DataColumn(arrong[i]);
+                            DataColumn dc = new DataColumn(fields[i]);
                             dt.Columns.Add(dc);
                         }
                     }
@@ -793,23 +787,21 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 {
                     DataRow dr = dt.NewRow();
 
-                    int iRealCellsCunt = 0;
+                    int iRealCellsCount = fields.Length;
 
-                    iRealCellsCunt = arrong.Length;
-
-                    if (iRealCellsCunt > iColumnCounts)
+                    if (iRealCellsCount > iColumnCounts)
                     {
-                        iRealCellsCunt = iColumnCounts;
+                        iRealCellsCount = iColumnCounts;
                     }
 
-                    if (iRealCellsCunt > dt.Columns.Count)
+                    if (iRealCellsCount > dt.Columns.Count)
                     {
-                        iRealCellsCunt = dt.Columns.Count;
+                        iRealCellsCount = dt.Columns.Count;
                     }
 
-                    for (int i = 0; i < iRealCellsCunt; i++)
+                    for (int i = 0; i < iRealCellsCount; i++)
                     {
-                        dr[i] = arrong[i];
+                        dr[i] = fields[i];
                     }
 
                     dt.Rows.Add(dr);
@@ -825,9 +817,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         /// <returns></returns>
         private bool CheckFileExist()
         {
-            bool isExist = System.IO.File.Exists(_excelpath);
-
-            return isExist;
+            return System.IO.File.Exists(_excelpath);
         }
 
         /// <summary>
@@ -837,9 +827,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         /// <returns></returns>
         public bool CheckFileExist(string filePath)
         {
-            bool isExist = System.IO.File.Exists(filePath);
-
-            return isExist;
+            return System.IO.File.Exists(filePath);
         }
 
         /// <summary>
@@ -878,16 +866,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         /// <returns></returns>
         public static Stream BytesToStream(byte[] bytes)
         {
-            Stream stream = new MemoryStream(bytes);
-
-            return stream;
+            return new MemoryStream(bytes);
         }
 
         public static string SerializeToJsonString(object obj)
         {
-            string jsonstring = string.Empty;
-            jsonstring = JSONHelper.SerializeToJsonString(obj);
-            return jsonstring;
+            return JSONHelper.SerializeToJsonString(obj);
         }
     }
 }

@@ -20,8 +20,8 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
     {
         public static IList<IEntity> GetImportEntityList(Stream fileStream, ImportConfig config)
         {
-            IConverter cv= ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
-            ConvertResult result= cv.GetEntities(fileStream,config);
+            IConverter converter= ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
+            ConvertResult result= converter.GetEntities(fileStream,config);
             return result.EntityList;
         }
 
@@ -41,7 +41,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
             else
             {
-                string queryEntityName = ((QueryEntityInfo)(object) entityInfo).EntityName;
+                string queryEntityName = ((QueryEntityInfo)entityInfo).EntityName;
                 config.EntityName = queryEntityName;
 
                 IEntityInfo peInfo=MetadataHelper.Instance.GetEntityInfo(queryEntityName);
@@ -68,7 +68,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
             else
             {
-                string queryEntityName = ((QueryEntityInfo)(object)entityInfo).EntityName;
+                string queryEntityName = ((QueryEntityInfo)entityInfo).EntityName;
                 config.EntityName = queryEntityName;
 
                 IEntityInfo peInfo = MetadataHelper.Instance.GetEntityInfo(queryEntityName);
@@ -83,16 +83,16 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         {
             foreach (IPersistentPropertyInfo ppInfo in entityInfo.GetAllPersistentProperties())
             {
-                PersistentPropertyInfo peInfo =(PersistentPropertyInfo) ppInfo;
+                PersistentPropertyInfo propertyInfo =(PersistentPropertyInfo) ppInfo;
                 ImportColumn importColumn = new ImportColumn();
 
-                if (peInfo.IsKey)
+                if (propertyInfo.IsKey)
                 {
                     importColumn.IsKey = true;
                 }
-                importColumn.IsNullable = peInfo.IsNullable;
-                importColumn.ColumnName = peInfo.ColumnName;
-                importColumn.PropertyName = peInfo.Name; 
+                importColumn.IsNullable = propertyInfo.IsNullable;
+                importColumn.ColumnName = propertyInfo.ColumnName;
+                importColumn.PropertyName = propertyInfo.Name; 
                 importColumn.ReferenceEntityName = string.Empty;
                 importColumn.ReferencePropertyName = string.Empty;
 
@@ -102,12 +102,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         private static void CreateImportConfig(IEntityInfo iEntityInfo, ImportConfig config)
         {
-            Dictionary<string, IPropertyInfo > re = new Dictionary<string, IPropertyInfo >();
+            Dictionary<string, IPropertyInfo > referenceProperties = new Dictionary<string, IPropertyInfo >();
             foreach (IPropertyInfo propertyInfo in iEntityInfo.GetAllProperties())
             {
                 if (propertyInfo.DataType.BasicType == BasicDataType.ReferType)
                 {
-                    re.Add(propertyInfo.Name, propertyInfo);
+                    referenceProperties.Add(propertyInfo.Name, propertyInfo);
                     continue;
                 }
                 if (propertyInfo.IsKey)
@@ -118,17 +118,17 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 SetColumnValue(propertyInfo, null, iEntityInfo,false, config);
             }
 
-            foreach (string key in re.Keys)
+            foreach (string key in referenceProperties.Keys)
             {
-                IEntityInfo re1 = MetadataHelper.Instance.GetEntityInfo(re[key].DataType.FullTypeName);
-                foreach (IPropertyInfo propertyInfo in re1.GetAllProperties())
+                IEntityInfo referenceEntityInfo = MetadataHelper.Instance.GetEntityInfo(referenceProperties[key].DataType.FullTypeName);
+                foreach (IPropertyInfo propertyInfo in referenceEntityInfo.GetAllProperties())
                 {
                     if (propertyInfo.DataType.BasicType == BasicDataType.ReferType ||
                         propertyInfo.IsKey )
                     {
                         continue;
                     }
-                    SetColumnValue(re[key], propertyInfo, re1, true, config);
+                    SetColumnValue(referenceProperties[key], propertyInfo, referenceEntityInfo, true, config);
                 }
                 
             }
@@ -159,7 +159,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         public static ImportConfig GetImportConfig(Stream fileStream)
         {
-            ImportConfig config=new ImportConfig();
+            ImportConfig config;
 
             XmlSerializer xs=new XmlSerializer(typeof(ImportConfig));
 
@@ -187,12 +187,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         public static ImportMatchConfig GetImportMatchConfig(Stream fileStream, ImportConfig config)
         {
-            ExcelOperator opr= new ExcelOperator();
-            List<string> columnNameList=new List<string>();
+            ExcelOperator excelOperator= new ExcelOperator();
+            List<string> columnNameList;
 
             try
             {
-                columnNameList = opr.GetExcelColunms(fileStream);
+                columnNameList = excelOperator.GetExcelColunms(fileStream);
             }
             catch
             {
@@ -206,11 +206,11 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 }
             }
 
-            ImportMatchConfig re=new ImportMatchConfig ();
-            re.EntityName = config.EntityName;
-            re.SheetName = config.SheetName;
-            re.ComboxDataSource = columnNameList;
-            re.SourceConfig = config;
+            ImportMatchConfig matchConfig=new ImportMatchConfig ();
+            matchConfig.EntityName = config.EntityName;
+            matchConfig.SheetName = config.SheetName;
+            matchConfig.ComboxDataSource = columnNameList;
+            matchConfig.SourceConfig = config;
             bool match;
             
             foreach (ImportColumn column in config.ImportColumnList)
@@ -244,16 +244,15 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 }
                 columnMatch.IsNullable = column.IsNullable;
 
-                re.ImportMatchColumList.Add(columnMatch);
+                matchConfig.ImportMatchColumList.Add(columnMatch);
             }
-            return re;
+            return matchConfig;
         }
 
         public static ImportConfig SetImportMatchConfig(string matchConfigCodes)
         {
             ImportMatchConfig matchConfig = ExcelOperator.DeserializeToObject<ImportMatchConfig>(matchConfigCodes);
-            ImportConfig config = new ImportConfig();
-            config = matchConfig.SourceConfig;
+            ImportConfig config = matchConfig.SourceConfig;
 
             List<ImportColumn> columnList=new List<ImportColumn>();
             foreach (ImportMatchColumn matchColumn  in matchConfig.ImportMatchColumList)
@@ -271,11 +270,11 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     continue;
                 }
 
-                ImportColumn column1 = config.ImportColumnList.Find(x => x.PropertyName == matchColumn.PropertyName && x.ReferenceEntityName == matchColumn.ReferenceEntityName && x.ReferencePropertyName == matchColumn.ReferencePropertyName);
-                if (column1 != null)
+                ImportColumn referenceColumn = config.ImportColumnList.Find(x => x.PropertyName == matchColumn.PropertyName && x.ReferenceEntityName == matchColumn.ReferenceEntityName && x.ReferencePropertyName == matchColumn.ReferencePropertyName);
+                if (referenceColumn != null)
                 {
-                    column1.ColumnName = matchColumn.SourceField;
-                    columnList.Add(column1);
+                    referenceColumn.ColumnName = matchColumn.SourceField;
+                    columnList.Add(referenceColumn);
                 }
             }
 
@@ -285,17 +284,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         public static bool CheckFileExist(string filepath)
         {
-            bool re = false;
-            re = File.Exists(filepath);
-            return re;
+            return File.Exists(filepath);
         }
 
         public static Stream GetFileStream(string filepath)
         {
-            bool re = false;
-
-            re = CheckFileExist(filepath);
-            if (!re)
+            if (!CheckFileExist(filepath))
             {
                 throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELFILE);
             }
@@ -318,10 +312,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
         }
         public static FileStream GetFileStreamTemp(string filepath)
         {
-            bool re = false;
-
-            re = CheckFileExist(filepath);
-            if (!re)
+            if (!CheckFileExist(filepath))
             {
                 throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELFILE);
             }
@@ -345,33 +336,33 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         public static StreamReader GetStreamReader(FileStream stream)
         {
-            StreamReader re = null;
+            StreamReader reader = null;
             try
             {
-                re = new StreamReader(stream, Encoding.UTF8);
+                reader = new StreamReader(stream, Encoding.UTF8);
             }
             catch
             {
-                if (re != null)
+                if (reader != null)
                 {
-                    re.Close();
+                    reader.Close();
                 }
                 throw new ExcelOperateException(ErrorCode.CANNOT_LOAD_FILE);
             }
 
-            return re;
+            return reader;
         }
         public static string GetFullFilePath(string filePath)
         {
-            StringBuilder filepath = new StringBuilder();
-            filepath.Append("/FileStorage/DataFiles/Temp/");//此处的存储路径为正式上传文件的根目录
+            StringBuilder virtualPath = new StringBuilder();
+            virtualPath.Append("/FileStorage/DataFiles/Temp/");//此处的存储路径为正式上传文件的根目录
 
-            filepath.Append(filePath);
+            virtualPath.Append(filePath);
 
             string path = string.Empty;
             try
             {
-                path = HttpContext.Current.Server.MapPath(filepath.ToString());
+                path = HttpContext.Current.Server.MapPath(virtualPath.ToString());
                 if (!IsInTempFolder(path))
                 {
                     throw new ExcelOperateException(ErrorCode.CANNOT_FOUND_EXCELFILE);
@@ -452,11 +443,9 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
             FileInfo[] files = folder.GetFiles("*.xls");
 
-            string[] re = new string[1];
-
             if (files.Length < 1)
             {
-                return re;
+                return new string[1];
             }
 
             int i = 0;
@@ -481,8 +470,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 return 0;
             }
             
-            int lenth = code.Split('.').Count();
-            return lenth;
+            return code.Split('.').Count();
         }
 
         public static string GetFullCodeByLenth(int length, string fullCode)

@@ -29,7 +29,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             IService service = GetServiceByEntity(entityName);
 
             HandleResult results = new HandleResult();
-            DateTime datetime1 = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             long labelNo = logger.BeginWriteTraceLog(LogLevel.Error, "记录时间");
             
            
@@ -37,7 +37,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             {
                 if (!CheckKeyRepeate(repeatPropName, entity, results, service)) InsertEntitiesToDataBase(entity,service, results); 
             }
-            TimeSpan ts = DateTime.Now - datetime1;
+            TimeSpan ts = DateTime.Now - startTime;
             logger.EndWriteTraceLog(labelNo, LogLevel.Error, string.Format("结束记录时间数据::{0}", ts.TotalMilliseconds.ToString()));
             
 
@@ -97,18 +97,15 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             return service;
         }
 
-        private bool CheckKeyRepeate(string repeatProptity,IEntity entity, HandleResult results,IService service)
+        private bool CheckKeyRepeate(string repeatProperty,IEntity entity, HandleResult results,IService service)
         {
-            string keyValue = GetRepeatPropertyValue(repeatProptity, entity);
+            string keyValue = GetRepeatPropertyValue(repeatProperty, entity);
 
-            bool value = false;
-
-            value = !string.IsNullOrEmpty(keyValue) && CheckRepeateFromDataBase(repeatProptity, service, keyValue);
-            if (value)
+            if (!string.IsNullOrEmpty(keyValue) && CheckRepeateFromDataBase(repeatProperty, service, keyValue))
             {
                 results.AddErrorCount();
                 results.AddErrorCodes("数据重复");
-                results.AddErrorInfos(repeatProptity + "属性值重复");
+                results.AddErrorInfos(repeatProperty + "属性值重复");
                 return true;
             }
 
@@ -134,15 +131,12 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
             criteria.SetFilter(filter);
 
-            bool re = ((IQueryService)service).ExistByCriteria(criteria);
-            return re;
+            return ((IQueryService)service).ExistByCriteria(criteria);
         }
 
         private bool CheckRepeateFromDataList(IList<IEntity> entityList, string code)
         {
-            bool result = false;
-
-            return result;
+            return false;
         }
     }
 }

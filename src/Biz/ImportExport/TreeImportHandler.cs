@@ -26,21 +26,17 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
             HandleResult results = new HandleResult();
 
             string entityName = "";
-            string importCtrlName = "";
+            string repeatPropName = "";
             try {
                 entityName = context["entityName"].ToString();
-                importCtrlName = context["repeat"].ToString();
+                repeatPropName = context["repeat"].ToString();
             } catch {
                 throw new ExcelOperateException(ErrorCode.ERROR_FORMAT_XMLNODE);
             }
             //获得服务
             IService service = GetServiceByEntity(entityName);
-            List<IEntity> dataList = new List<IEntity>();
-
-            dataList = entityList as List<IEntity>;
-            DateTime t1 = DateTime.Now;
+            List<IEntity> dataList = entityList as List<IEntity>;
             SetTreeNode(dataList, service, results);
-            DateTime t2 = DateTime.Now;
             return results;
         }
         private int SetRootNode(List<IEntity> DataList, IService service, HandleResult results, Dictionary<string, TreeNodeData> tempKey) {
@@ -58,9 +54,9 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
                     if (!isContains) {
                         object result = InsertEntitiesToDataBase(DataList[i], service, results);
                         if (result != null) {
-                            TreeNodeData tn = new TreeNodeData();
-                            tn.PID = result;
-                            tempKey.Add(DataList[i]["FullCode"].ToString(), tn);
+                            TreeNodeData rootTN = new TreeNodeData();
+                            rootTN.PID = result;
+                            tempKey.Add(DataList[i]["FullCode"].ToString(), rootTN);
                         }
                     }
                 }
@@ -114,9 +110,9 @@ namespace VALRELIO.AppFrame.Biz.ImportExport {
                     object result = InsertEntitiesToDataBase(data, service, results);
                     if (result != null) {
                         Order++;
-                        TreeNodeData tn = new TreeNodeData();
-                        tn.PID = result;
-                        tempKey.Add(FullCode, tn);
+                        TreeNodeData rootTN = new TreeNodeData();
+                        rootTN.PID = result;
+                        tempKey.Add(FullCode, rootTN);
                     }
                 }
             }
