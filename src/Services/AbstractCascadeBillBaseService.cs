@@ -47,7 +47,7 @@ namespace VALRELIO.AppFrame.Services
         [Generated]
         CascadeBillBase[] ICascadeBillBaseService.GetChildID(System.Int64 PID)
         {
-            return (CascadeBillBase[])(Object)((ICascadeBillBaseService<TEntity>)this).GetChildID(PID);
+            return ((ICascadeBillBaseService<TEntity>)this).GetChildID(PID);
         }
        
 

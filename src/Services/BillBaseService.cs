@@ -16,7 +16,7 @@ namespace VALRELIO.AppFrame.Services
     {
         private void SetLastUpdate(TEntity entity)
         {
-            BillBase bill = entity as BillBase;
+            BillBase bill = entity;
             bill.LastUpdateTime = System.DateTime.Now;
             if (DataContextManager.SessionContext != null)
             {
@@ -40,9 +40,7 @@ namespace VALRELIO.AppFrame.Services
         {
             SetLastUpdate(entity);
 
-            int rs = base.SaveChanges(entity);
-
-            return rs;
+            return base.SaveChanges(entity);
 
         }
         [Generated]
@@ -67,15 +65,15 @@ namespace VALRELIO.AppFrame.Services
         protected void CheckBillCode(TEntity entity)
         {
             #region 检查账单编码
-            bool flag = false;
+            bool assembling = false;
             if (DataContextManager.SessionContext != null && DataContextManager.SessionContext.LangID == 2052
                 && string.IsNullOrEmpty(entity.Code))
-                flag = true;
+                assembling = true;
 
-            if (flag)
+            if (assembling)
             {
                 string code = string.Empty;
-                long deptId = (entity as BillBase).Dept == null ? 0 : (entity as BillBase).Dept.DeptId;
+                long deptId = entity.Dept == null ? 0 : entity.Dept.DeptId;
                 try
                 {
                     code = CodingProducer.GetEntityCoding(deptId, entity);

@@ -43,7 +43,7 @@ namespace VALRELIO.AppFrame.Services
         /// <param name="entity"></param>
         private void SetLastUpdate(TEntity entity)
         {
-            Bill bill = (Bill)entity;
+            Bill bill = entity;
             bill.LastUpdateTime = DateTime.Now;
             if (DataContextManager.SessionContext != null)
             {
@@ -64,7 +64,7 @@ namespace VALRELIO.AppFrame.Services
         [Generated]
         protected override void Submit(System.Int64 id)
         {
-            Bill bill = (Bill)base.GetEntity(id);
+            Bill bill = base.GetEntity(id);
             ChangeState(bill, BillState.Submitted);
         }
 
@@ -72,14 +72,14 @@ namespace VALRELIO.AppFrame.Services
         [Generated]
         protected override void BeginApprove(System.Int64 id)
         {
-            Bill bill = (Bill)base.GetEntity(id);
+            Bill bill = base.GetEntity(id);
             ChangeState(bill, BillState.Approving);
         }
 
         [Generated]
         protected override void EndApprove(System.Int64 id, System.Boolean pass)
         {
-            Bill bill = (Bill)base.GetEntity(id);
+            Bill bill = base.GetEntity(id);
             bill.State = pass ? BillState.ApprovePass : BillState.ApproveNotPass;
             this.SaveChanges(bill as TEntity);
 
@@ -88,7 +88,7 @@ namespace VALRELIO.AppFrame.Services
         [Generated]
         protected override void EndApprovePass(System.Int64 id)
         {
-            Bill bill = (Bill)base.GetEntity(id);
+            Bill bill = base.GetEntity(id);
             bill.State = BillState.ApprovePass;
             this.SaveChanges(bill as TEntity);
 
@@ -97,7 +97,7 @@ namespace VALRELIO.AppFrame.Services
         [Generated]
         protected override void EndApproveNoPass(System.Int64 id)
         {
-            Bill bill = (Bill)base.GetEntity(id);
+            Bill bill = base.GetEntity(id);
             bill.State = BillState.ApproveNotPass;
             this.SaveChanges(bill as TEntity);
 
@@ -113,7 +113,7 @@ namespace VALRELIO.AppFrame.Services
         [Generated]
         protected override int SaveChanges(TEntity entity)
         {
-            string[] modifyPropertys = entity.GetChangeSummary().ChangedProperties;
+            string[] modifiedProperties = entity.GetChangeSummary().ChangedProperties;
 
             this.SetLastUpdate(entity);
             int result = base.SaveChanges(entity); //更新状态信息
@@ -123,9 +123,8 @@ namespace VALRELIO.AppFrame.Services
             string attachtable = string.Empty;
             string entityName=string.Empty;
             //根据实体获得：相对应的附件实体
-            IPropertyInfo property = null;
-            property = Utils.Attach.GetEntityAttachmentLinkPropertyName(entityInfo, propertyInfos,ref entityName,ref attachtable);
-            if (property != null && modifyPropertys.Contains(property.Name))
+            IPropertyInfo property = Utils.Attach.GetEntityAttachmentLinkPropertyName(entityInfo, propertyInfos,ref entityName,ref attachtable);
+            if (property != null && modifiedProperties.Contains(property.Name))
             {
                 bool? hasAttach=null;
                 if (attachtable != string.Empty && entityName != string.Empty)
@@ -172,7 +171,7 @@ namespace VALRELIO.AppFrame.Services
                 bool? hasAttach = HasAttachment(ref entity, false,property);
                 if (hasAttach != null)
                 {
-                    if ((bool)hasAttach && (bool)hasAttach)
+                    if ((bool)hasAttach)
                     {
                         entity.HasAttach = true;
                     }

@@ -17,9 +17,9 @@ namespace VALRELIO.AppFrame.Services
         [Generated]
         protected override int DeleteBillNodeByKey(System.Int64 key)
         {
-            var entitys = GetChildID(key);
+            var children = GetChildID(key);
             int result = 1;
-            foreach (var entity in entitys)
+            foreach (var entity in children)
             {
                 if (this.DeleteEntity(entity.ID) == 0)
                 {

@@ -100,8 +100,7 @@ namespace VALRELIO.AppFrame.Services
             {
                 throw new AppFrameException(AppFrameErrorCode.CAN_FIND_QUERY_SCHEME_ID);
             }
-            bool check2 = CheckQuerySchemeName(scheme);
-            if (!check2)
+            if (!CheckQuerySchemeName(scheme))
             {
                 throw new AppFrameException(AppFrameErrorCode.CANNOT_MODIFY_AS_SAME_NAME);
             }
@@ -136,8 +135,7 @@ namespace VALRELIO.AppFrame.Services
         protected override long InsertQueryScheme(QueryScheme scheme)
         {
             SetCurrentUser();
-            bool check = CheckQuerySchemeName(scheme);
-            if (!check)
+            if (!CheckQuerySchemeName(scheme))
             {
                 throw new AppFrameException(AppFrameErrorCode.CANNOT_INSERT_SAME_NAME);
             }            
@@ -171,11 +169,11 @@ namespace VALRELIO.AppFrame.Services
             {
                 throw new AppFrameException(AppFrameErrorCode.CAN_FIND_QUERY_SCHEME_ID);
             }
-            long? oldDefulatID= CheckDefaultQueryScheme(scheme);
-            if (oldDefulatID != null)
+            long? oldDefaultID= CheckDefaultQueryScheme(scheme);
+            if (oldDefaultID != null)
             {
                 QueryScheme oldDefaults = new QueryScheme();
-                oldDefaults.QuerySchemeId = oldDefulatID.Value;
+                oldDefaults.QuerySchemeId = oldDefaultID.Value;
                 oldDefaults.IsDefault = false;
                 SetModify(oldDefaults);
                 SaveChanges(oldDefaults);
@@ -184,9 +182,9 @@ namespace VALRELIO.AppFrame.Services
             scheme.IsDefault = true;
             SetModify(scheme);
             SaveChanges(scheme);
-            if (oldDefulatID != null)
+            if (oldDefaultID != null)
             {
-                return oldDefulatID.Value;
+                return oldDefaultID.Value;
             }
             return -1;
         }
@@ -204,8 +202,8 @@ namespace VALRELIO.AppFrame.Services
             IList<QueryScheme> schemes = null;
 
             Filter f =
-                (Filter.Equal("CreateBy", userID) & Filter.Equal("AccessType", 0) & Filter.Equal("EntityName", entityName) & Filter.Equal("ControlTypeName", controlTypeName)) |
-                (Filter.Equal("AccessType", 1) & Filter.Equal("EntityName", entityName) & Filter.Equal("ControlTypeName", controlTypeName));
+                (Filter.Equal("CreateBy", userID) & Filter.Equal("AccessType", (int)QuerySchemeAccessType.Private) & Filter.Equal("EntityName", entityName) & Filter.Equal("ControlTypeName", controlTypeName)) |
+                (Filter.Equal("AccessType", (int)QuerySchemeAccessType.Public) & Filter.Equal("EntityName", entityName) & Filter.Equal("ControlTypeName", controlTypeName));
             Criteria fc = new Criteria();
             fc.SetFilter(f);
             //私有方案统一排在前面，然后统一按ID排
@@ -216,7 +214,7 @@ namespace VALRELIO.AppFrame.Services
             {
                 rtnIS.Add(new QuerySchemeInfo
                 {
-                    accessType = scheme.AccessType == 1 ? "public" : "private",
+                    accessType = scheme.AccessType == (int)QuerySchemeAccessType.Public ? "public" : "private",
                     querySchemeId = scheme.QuerySchemeId,
                     text = scheme.QuerySchemeName,
                     IsDefault = scheme.IsDefault
@@ -265,7 +263,7 @@ namespace VALRELIO.AppFrame.Services
         {            
             Criteria fc = new Criteria();
             Filter f=null;
-            f = Filter.Equal("IsDefault", true) & Filter.Equal("AccessType",0)
+            f = Filter.Equal("IsDefault", true) & Filter.Equal("AccessType", (int)QuerySchemeAccessType.Private)
                 & Filter.Equal("CreateBy", UserID) & Filter.Equal("EntityName", EntityName) & Filter.Equal("ControlTypeName", ControlTypeName);                            
             
             fc.SetFilter(f);
@@ -288,8 +286,6 @@ namespace VALRELIO.AppFrame.Services
         /// <returns></returns>
         private bool CheckQuerySchemeName(QueryScheme scheme)
         {
-            bool rtnB=false;
-            
             Criteria fc = new Criteria();
             Filter f=null;
             if (scheme.AccessType == (int)QuerySchemeAccessType.Private)
@@ -303,8 +299,7 @@ namespace VALRELIO.AppFrame.Services
                 & Filter.Equal("EntityName", scheme.EntityName) & Filter.Equal("ControlTypeName", scheme.ControlTypeName);
             }
             fc.SetFilter(f);
-            rtnB = GetEntityListCount(fc) == 0;
-            return rtnB;
+            return GetEntityListCount(fc) == 0;
         }
 
         /// <summary>
@@ -317,7 +312,7 @@ namespace VALRELIO.AppFrame.Services
         {
             Criteria fc = new Criteria();
             Filter f = null;
-            f = Filter.Equal("IsDefault", true) & Filter.Equal("AccessType", 0)
+            f = Filter.Equal("IsDefault", true) & Filter.Equal("AccessType", (int)QuerySchemeAccessType.Private)
                 & Filter.Equal("CreateBy", userID) & Filter.Equal("EntityName", scheme.EntityName) & Filter.Equal("ControlTypeName", scheme.ControlTypeName);
                        
             fc.SetFilter(f);

@@ -19,17 +19,10 @@ namespace VALRELIO.AppFrame.Services
 
         void SetLastUpdate(TEntity entity)
         {
-            var entitys = (entity as DictBase);
-            entitys.LastUpdateTime = DateTime.Now;
+            entity.LastUpdateTime = DateTime.Now;
             if (DataContextManager.SessionContext != null)
             {
-                var user = new User();
-                long userid = 0;
-                if (long.TryParse(DataContextManager.SessionContext.UserID,out userid))
-                {
-                    user.UserId = userid;
-                }
-                entitys.LastUpdateUserName = DataContextManager.SessionContext.UserName;
+                entity.LastUpdateUserName = DataContextManager.SessionContext.UserName;
             }
         }
 
@@ -40,11 +33,11 @@ namespace VALRELIO.AppFrame.Services
             String[] entityKeys = summary.ChangedProperties;
             if (entityKeys.Contains("Code") && String.IsNullOrEmpty(entity.Code))
             {
-                throw new AppFrameException("000008$BLANK_BILLCODE");
+                throw new AppFrameException(AppFrameErrorCode.BLANK_BILLCODE);
             }
             if (entityKeys.Contains("Name") && String.IsNullOrEmpty(entity.Name))
             {
-                throw new AppFrameException("000009$BLANK_NAME");
+                throw new AppFrameException(AppFrameErrorCode.BLANK_NAME);
             }
             SetLastUpdate(entity);
             return base.SaveChanges(entity);
@@ -91,11 +84,11 @@ namespace VALRELIO.AppFrame.Services
             }
             if (String.IsNullOrEmpty(entity.Code))
             {
-                throw new AppFrameException("000008$BLANK_BILLCODE");
+                throw new AppFrameException(AppFrameErrorCode.BLANK_BILLCODE);
             }
             if (String.IsNullOrEmpty(entity.Name))
             {
-                throw new AppFrameException("000009$BLANK_NAME");
+                throw new AppFrameException(AppFrameErrorCode.BLANK_NAME);
             }
             SetLastUpdate(entity);
             return InsertEntity(entity);

@@ -32,60 +32,60 @@ namespace VALRELIO.AppFrame.Utils
         private static IPropertyInfo GetEntityAttachmentLinkPropertyName(IEntityInfo entityInfo, IPropertyInfo[] properties ,bool needQueryTableName , ref string LinkFieldName , ref string TableName)
         {
             //取得Entity定义中是否定义了附件Link对象的属性
-            IPropertyInfo ip = null;
-            string pName = ((IMetadataObject)entityInfo).ExtData.GetValue("AttachLinkPropertyName");
-            if (!string.IsNullOrEmpty(pName))
+            IPropertyInfo linkProperty = null;
+            string linkPropertyName = ((IMetadataObject)entityInfo).ExtData.GetValue("AttachLinkPropertyName");
+            if (!string.IsNullOrEmpty(linkPropertyName))
             {
-                bool find = false;
-                ip = properties.FirstOrDefault(xx => ((IMetadataObject)xx).Name.Equals(pName));
-                if (ip != null)
+                bool found = false;
+                linkProperty = properties.FirstOrDefault(property => ((IMetadataObject)property).Name.Equals(linkPropertyName));
+                if (linkProperty != null)
                 {
-                    IPropertyInfo rtnip = getLinkPropertyInfo(needQueryTableName, ref LinkFieldName, ref TableName, ip);
-                    if (rtnip != null)
+                    IPropertyInfo attachProperty = getLinkPropertyInfo(needQueryTableName, ref LinkFieldName, ref TableName, linkProperty);
+                    if (attachProperty != null)
                     {
-                        find = true;
+                        found = true;
                     }
                 }
-                if(!find) pName = string.Empty;
+                if(!found) linkPropertyName = string.Empty;
             }
-            if (string.IsNullOrEmpty(pName))
+            if (string.IsNullOrEmpty(linkPropertyName))
             {
                 //在一个Entity的属性中寻找类型是Attach的属性，并保存返回
-                foreach (IPropertyInfo pp in properties)
+                foreach (IPropertyInfo property in properties)
                 {
-                    if (pp is LinkPropertyInfo)
+                    if (property is LinkPropertyInfo)
                     {
-                        IPropertyInfo rtnip = getLinkPropertyInfo(needQueryTableName, ref LinkFieldName, ref TableName, pp);
-                        if (rtnip != null)
+                        IPropertyInfo attachProperty = getLinkPropertyInfo(needQueryTableName, ref LinkFieldName, ref TableName, property);
+                        if (attachProperty != null)
                         {
-                            ip = rtnip;
+                            linkProperty = attachProperty;
                             break;                            
                         }
                     }
                 }
             }
-            return ip;
+            return linkProperty;
         }
 
-        private static IPropertyInfo getLinkPropertyInfo(bool needQueryTableName, ref string LinkFieldName, ref string TableName, IPropertyInfo pp)
+        private static IPropertyInfo getLinkPropertyInfo(bool needQueryTableName, ref string LinkFieldName, ref string TableName, IPropertyInfo property)
         {
-            var refEt = MetadataEngineFactory.Engine.TryGetObject<IEntityInfo>(pp.DataType.FullTypeName);
-            if (refEt is PersistentEntityInfo)
+            var linkedEntityInfo = MetadataEngineFactory.Engine.TryGetObject<IEntityInfo>(property.DataType.FullTypeName);
+            if (linkedEntityInfo is PersistentEntityInfo)
             {
-                PersistentEntityInfo et = (refEt as PersistentEntityInfo);
-                if (et.ParentEntityName.Equals("VALRELIO.AppFrame.Attach"))
+                PersistentEntityInfo persistentEntityInfo = (linkedEntityInfo as PersistentEntityInfo);
+                if (persistentEntityInfo.ParentEntityName.Equals("VALRELIO.AppFrame.Attach"))
                 {
                     if (needQueryTableName)
                     {
-                        LinkFieldName = (pp as LinkPropertyInfo).Relation.ColumnName;
-                        TableName = et.TableName;
-                        string[] tn = TableName.Split('.');
-                        if (tn.Length > 0)
+                        LinkFieldName = (property as LinkPropertyInfo).Relation.ColumnName;
+                        TableName = persistentEntityInfo.TableName;
+                        string[] tableNameParts = TableName.Split('.');
+                        if (tableNameParts.Length > 0)
                         {
-                            TableName = tn[tn.Length - 1];
+                            TableName = tableNameParts[tableNameParts.Length - 1];
                         }
                     }
-                    return pp;
+                    return property;
                 }
                 else
                 {//其继承父实体并不是Attach
