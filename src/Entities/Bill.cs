@@ -106,12 +106,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return ((IEntity)this).GetLong(P_PID); 
+                return this.GetLong(P_PID); 
             }
 
             set
             {
-                ((IEntity)this).SetLong(P_PID,value);
+                this.SetLong(P_PID,value);
             }
         }
 
@@ -122,12 +122,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return (VALRELIO.Org.Entities.Dept)((IEntity)this).GetEntity("Dept");
+                return (VALRELIO.Org.Entities.Dept)this.GetEntity(P_Dept);
             }
 
             set
             {
-                ((IEntity)this).SetEntity<VALRELIO.Org.Entities.Dept>("Dept",value);
+                this.SetEntity<VALRELIO.Org.Entities.Dept>(P_Dept,value);
             }
         }
 
@@ -138,12 +138,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return ((IEntity)this).GetString(P_DeptName); 
+                return this.GetString(P_DeptName); 
             }
 
             set
             {
-                ((IEntity)this).SetString(P_DeptName,value);
+                this.SetString(P_DeptName,value);
             }
         }
 
@@ -154,12 +154,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return ((IEntity)this).GetDateTime(P_BizDate); 
+                return this.GetDateTime(P_BizDate); 
             }
 
             set
             {
-                ((IEntity)this).SetDateTime(P_BizDate,value);
+                this.SetDateTime(P_BizDate,value);
             }
         }
 
@@ -170,12 +170,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return (VALRELIO.Org.Entities.User)((IEntity)this).GetEntity(P_Handler);
+                return (VALRELIO.Org.Entities.User)this.GetEntity(P_Handler);
             }
 
             set
             {
-                ((IEntity)this).SetEntity<VALRELIO.Org.Entities.User>(P_Handler,value);
+                this.SetEntity<VALRELIO.Org.Entities.User>(P_Handler,value);
             }
         }
 
@@ -186,12 +186,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return ((IEntity)this).GetString(P_HandlerName); 
+                return this.GetString(P_HandlerName); 
             }
 
             set
             {
-                ((IEntity)this).SetString(P_HandlerName,value);
+                this.SetString(P_HandlerName,value);
             }
         }
 
@@ -202,12 +202,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return (BillState)((IEntity)this).Get(P_State); 
+                return (BillState)this.Get(P_State); 
             }
 
             set
             {
-                ((IEntity)this).Set(P_State,value);
+                this.Set(P_State,value);
             }
         }
 
@@ -218,12 +218,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return ((IEntity)this).GetBoolean(P_Effective); 
+                return this.GetBoolean(P_Effective); 
             }
 
             set
             {
-                ((IEntity)this).SetBoolean(P_Effective,value);
+                this.SetBoolean(P_Effective,value);
             }
         }
 
@@ -234,12 +234,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return ((IEntity)this).GetBoolean(P_HasAttach); 
+                return this.GetBoolean(P_HasAttach); 
             }
 
             set
             {
-                ((IEntity)this).SetBoolean(P_HasAttach,value);
+                this.SetBoolean(P_HasAttach,value);
             }
         }
 
@@ -250,12 +250,12 @@ namespace VALRELIO.AppFrame.Entities
         {
             get
             {
-                return ((IEntity)this).GetString(P_Remark); 
+                return this.GetString(P_Remark); 
             }
 
             set
             {
-                ((IEntity)this).SetString(P_Remark,value);
+                this.SetString(P_Remark,value);
             }
         }
 
