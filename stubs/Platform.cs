@@ -147,12 +147,6 @@ namespace VALRELIO.Services.FileService
             get { return Runtime.Common.Context.PlatformSettings.Get("FileServerTempDir"); }
         }
     }
-
-    public class ServerFileInfo
-    {
-        public string FileName { get; set; }
-        public string FullPath { get; set; }
-    }
 }
 
 namespace VALRELIO.Services.Coding.Engine

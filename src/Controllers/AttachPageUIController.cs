@@ -38,22 +38,21 @@ namespace VALRELIO.AppFrame.Controllers
             //根据实体名得到实体信息
             if (this.CheckIsQueryEntity(entityInfo))
             {
-                entityInfo = MetadataEngineFactory.Engine.TryGetObject<IEntityInfo>(((QueryEntityInfo)(Object)entityInfo).EntityName);
+                entityInfo = MetadataEngineFactory.Engine.TryGetObject<IEntityInfo>(((QueryEntityInfo)entityInfo).EntityName);
             }
             IPropertyInfo[] propertyInfos = entityInfo.GetAllProperties();
             string attachtable = string.Empty;
             string entity = string.Empty;
-            IPropertyInfo property = null;
-            property = Utils.Attach.GetEntityAttachmentLinkPropertyName(entityInfo, propertyInfos, ref entity, ref attachtable);
+            IPropertyInfo property = Utils.Attach.GetEntityAttachmentLinkPropertyName(entityInfo, propertyInfos, ref entity, ref attachtable);
 
             if (!string.IsNullOrEmpty(attachtable) && !string.IsNullOrEmpty(entity))
             {
 
-                var ls = AttachSqlUtils.SelectAttachList(attachtable, entity, ID);
-                if (ls.Count > 0)
+                var attachList = AttachSqlUtils.SelectAttachList(attachtable, entity, ID);
+                if (attachList.Count > 0)
                 {
-                    AttachPoco[] data = new AttachPoco[ls.Count];
-                    ls.CopyTo(data, 0);
+                    AttachPoco[] data = new AttachPoco[attachList.Count];
+                    attachList.CopyTo(data, 0);
                     result = new ExtJsPager(data, data.Length);
                 }
             }

@@ -45,25 +45,25 @@ namespace VALRELIO.AppFrame.Controllers
             {
                 queryEntity = ((QueryEntityInfo) entityInfo).EntityName;
             }
-            ArrayList list = new ArrayList();
-            foreach (long num in keys)
+            ArrayList exceptions = new ArrayList();
+            foreach (long key in keys)
             {
                 try
                 {
-                    this.GetEntityService<IBaseEntityService>(queryEntity).DeleteEntity(num);
+                    this.GetEntityService<IBaseEntityService>(queryEntity).DeleteEntity(key);
                 }
                 catch (VALRELIOException exception)
                 {
-                    list.Add(exception);
+                    exceptions.Add(exception);
                 }
             }
-            if (list.Count > 0)
+            if (exceptions.Count > 0)
             {
-                if (list.Count > 1)
+                if (exceptions.Count > 1)
                 {
-                    throw this.GenBatchException((VALRELIOException[]) list.ToArray(typeof(VALRELIOException)), "批量异常");
+                    throw this.GenBatchException((VALRELIOException[]) exceptions.ToArray(typeof(VALRELIOException)), "批量异常");
                 }
-                throw ((VALRELIOException) list[0]);
+                throw ((VALRELIOException) exceptions[0]);
             }
             return 1;
         }
@@ -71,19 +71,17 @@ namespace VALRELIO.AppFrame.Controllers
         [UIAction]
         public virtual string Export(string entityName, string columnCode, QueryPlan queryPlan)
         {
-            string str = string.Empty;
             ExportConfig exportConfig = ExportUtils.GetExportConfig(entityName, columnCode);
             IList<IEntity> entites = ExportUtils.GetEntites(queryPlan);
             Stream stream = ExportUtils.GetStream(entites, exportConfig);
             string fileName = exportConfig.EntityAlias + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls";
             ExportUtils.Send(stream, fileName);
-            return str;
+            return string.Empty;
         }
 
         [UIAction]
         public virtual string ExportCustom(string dataList, string fileName)
         {
-            string str = string.Empty;
             IList<ExportCustomData> list = ExcelOperator.DeserializeToObject<IList<ExportCustomData>>(dataList);
             Stream stream = ExportUtils.GetStream(list);
             if (!string.IsNullOrEmpty(fileName))
@@ -99,37 +97,33 @@ namespace VALRELIO.AppFrame.Controllers
                 fileName = ExportUtils.GetCurrentTimeToString() + ".xls";
             }
             ExportUtils.Send(stream, fileName);
-            return str;
+            return string.Empty;
         }
 
         [UIAction]
         public virtual string ExportMulPage(string entityName, string columnCode, QueryPlan queryPlan, int beginPage, int endPage)
         {
-            string str = string.Empty;
             ExportConfig exportConfig = ExportUtils.GetExportConfig(entityName, columnCode);
             IList<IEntity> entites = ExportUtils.GetEntites(beginPage, endPage, queryPlan.Size, queryPlan);
             Stream stream = ExportUtils.GetStream(entites, exportConfig);
             string fileName = exportConfig.EntityAlias + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls";
             ExportUtils.Send(stream, fileName);
-            return str;
+            return string.Empty;
         }
 
         [UIAction]
         public virtual string ExcelImport(string filePath, string entityName)
         {
-            string result = string.Empty;
-            VALRELIO.Services.FileService.ServerFileInfo info = new VALRELIO.Services.FileService.ServerFileInfo();
-            string str2 = ImportUtils.GetTempFilePath(filePath);
-            ExcelOperator operator2 = new ExcelOperator();
-            Stream fileStream = ImportUtils.GetFileStream(str2);
+            string tempFilePath = ImportUtils.GetTempFilePath(filePath);
+            Stream fileStream = ImportUtils.GetFileStream(tempFilePath);
             ImportConfig config = ImportUtils.GetImportConfig(entityName);
             IConverter converter = ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
-            ConvertResult result2 = converter.GetEntities(fileStream, config);
-            if (result2.EntityList == null)
+            ConvertResult convertResult = converter.GetEntities(fileStream, config);
+            if (convertResult.EntityList == null)
             {
                 return string.Empty;
             }
-            if (result2.EntityList.Count == 0)
+            if (convertResult.EntityList.Count == 0)
             {
                 return string.Empty;
             }
@@ -137,26 +131,23 @@ namespace VALRELIO.AppFrame.Controllers
             ImportContext context = new ImportContext();
             context.Add("entityName", config.EntityName);
             context.Add("repeat", "Code");
-            HandleResult result3 = handler.Execute(result2.EntityList, context);
-            return (result = ExcelOperator.SerializeToJsonString(result3));
+            HandleResult handleResult = handler.Execute(convertResult.EntityList, context);
+            return ExcelOperator.SerializeToJsonString(handleResult);
         }
 
         [UIAction]
         public virtual string ExcelImportForTree(string filePath, string entityName)
         {
-            string result = string.Empty;
-            VALRELIO.Services.FileService.ServerFileInfo info = new VALRELIO.Services.FileService.ServerFileInfo();
-            string str2 = ImportUtils.GetTempFilePath(filePath);
-            ExcelOperator operator2 = new ExcelOperator();
-            Stream fileStream = ImportUtils.GetFileStream(str2);
+            string tempFilePath = ImportUtils.GetTempFilePath(filePath);
+            Stream fileStream = ImportUtils.GetFileStream(tempFilePath);
             ImportConfig config = ImportUtils.GetImportConfig(entityName);
             IConverter converter = ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
-            ConvertResult result2 = converter.GetEntities(fileStream, config);
-            if (result2.EntityList == null)
+            ConvertResult convertResult = converter.GetEntities(fileStream, config);
+            if (convertResult.EntityList == null)
             {
                 return string.Empty;
             }
-            if (result2.EntityList.Count == 0)
+            if (convertResult.EntityList.Count == 0)
             {
                 return string.Empty;
             }
@@ -164,60 +155,55 @@ namespace VALRELIO.AppFrame.Controllers
             ImportContext context = new ImportContext();
             context.Add("entityName", config.EntityName);
             context.Add("repeat", "Code");
-            HandleResult result3 = handler.Execute(result2.EntityList, context);
-            return (result = ExcelOperator.SerializeToJsonString(result3));
+            HandleResult handleResult = handler.Execute(convertResult.EntityList, context);
+            return ExcelOperator.SerializeToJsonString(handleResult);
         }
 
         [UIAction]
         public virtual string GetConfigFieldList(string entityName, string filePath)
         {
-            string result = string.Empty;
-            VALRELIO.Services.FileService.ServerFileInfo info = new VALRELIO.Services.FileService.ServerFileInfo();
-            string str2 = ImportUtils.GetTempFilePath(filePath);
+            string tempFilePath = ImportUtils.GetTempFilePath(filePath);
             ImportConfig config = ImportUtils.GetImportConfig(entityName);
             config.FilePath = filePath;
-            Stream fileStream = ImportUtils.GetFileStream(str2);
+            Stream fileStream = ImportUtils.GetFileStream(tempFilePath);
             ImportMatchConfig importMatchConfig = ImportUtils.GetImportMatchConfig(fileStream, config);
-            return (result = ExcelOperator.SerializeToJsonString(importMatchConfig));
+            return ExcelOperator.SerializeToJsonString(importMatchConfig);
         }
 
         [UIAction]
         public virtual string GetEntities(string filePath, string entityName)
         {
-            string result = string.Empty;
-            string str2 = ImportUtils.GetTempFilePath(filePath);
-            Stream fileStream = ImportUtils.GetFileStream(str2);
-            ExcelOperator operator2 = new ExcelOperator();
+            string tempFilePath = ImportUtils.GetTempFilePath(filePath);
+            Stream fileStream = ImportUtils.GetFileStream(tempFilePath);
             ImportConfig config = ImportUtils.GetImportConfig(entityName);
             IConverter converter = ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
-            ConvertResult result2 = converter.GetEntities(fileStream, config);
-            if (result2.EntityList == null)
+            ConvertResult convertResult = converter.GetEntities(fileStream, config);
+            if (convertResult.EntityList == null)
             {
                 return string.Empty;
             }
-            return (result = ExcelOperator.SerializeToJsonString(result2.EntityList));
+            return ExcelOperator.SerializeToJsonString(convertResult.EntityList);
         }
 
         [UIAction]
         public virtual string[] GetFileInfoList(string folderPath)
         {
-            string[] driveInfoList = new string[0];
-            return (driveInfoList = ImportUtils.GetFolderFiles(folderPath));
+            return ImportUtils.GetFolderFiles(folderPath);
         }
 
         protected virtual VALRELIOBatchException GenBatchException(VALRELIOException[] exceptions, string prefix = "批量异常")
         {
             VALRELIOBatchException exception = null;
-            foreach (VALRELIOException exception2 in exceptions)
+            foreach (VALRELIOException innerException in exceptions)
             {
                 if (exception == null)
                 {
                     string paramStr = exceptions.Length.ToString();
-                    exception = new VALRELIOBatchException(exception2, prefix, paramStr, null);
+                    exception = new VALRELIOBatchException(innerException, prefix, paramStr, null);
                 }
                 else
                 {
-                    exception.AddException(exception2);
+                    exception.AddException(innerException);
                 }
             }
             return exception;
@@ -225,15 +211,15 @@ namespace VALRELIO.AppFrame.Controllers
 
         protected bool CheckIsQueryEntity(IEntityInfo iEntityInfo)
         {
-            IQueryEntityInfo info = iEntityInfo as IQueryEntityInfo;
-            IPersistentEntityInfo info2 = iEntityInfo as IPersistentEntityInfo;
+            IQueryEntityInfo queryEntityInfo = iEntityInfo as IQueryEntityInfo;
+            IPersistentEntityInfo persistentEntityInfo = iEntityInfo as IPersistentEntityInfo;
             if (iEntityInfo == null)
             {
                 throw new VALRELIOCommonException("不是元数据类型");
             }
-            if (info == null)
+            if (queryEntityInfo == null)
             {
-                if (info2 == null)
+                if (persistentEntityInfo == null)
                 {
                     throw new VALRELIOCommonException("不是元数据类型");
                 }
@@ -277,17 +263,16 @@ namespace VALRELIO.AppFrame.Controllers
         [UIAction]
         public virtual string SetConfigFieldList(string newMatchField)
         {
-            string result = string.Empty;
             ImportConfig config = ImportUtils.SetImportMatchConfig(newMatchField);
-            string str2 = ImportUtils.GetTempFilePath(config.FilePath);
-            Stream fileStream = ImportUtils.GetFileStream(str2);
+            string tempFilePath = ImportUtils.GetTempFilePath(config.FilePath);
+            Stream fileStream = ImportUtils.GetFileStream(tempFilePath);
             IConverter converter = ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
-            ConvertResult result2 = converter.GetEntities(fileStream, config);
-            if (result2.EntityList == null)
+            ConvertResult convertResult = converter.GetEntities(fileStream, config);
+            if (convertResult.EntityList == null)
             {
                 return string.Empty;
             }
-            if (result2.EntityList.Count == 0)
+            if (convertResult.EntityList.Count == 0)
             {
                 return string.Empty;
             }
@@ -295,24 +280,23 @@ namespace VALRELIO.AppFrame.Controllers
             ImportContext context = new ImportContext();
             context.Add("entityName", config.EntityName);
             context.Add("repeat", "Code");
-            HandleResult result3 = handler.Execute(result2.EntityList, context);
-            return (result = ExcelOperator.SerializeToJsonString(result3));
+            HandleResult handleResult = handler.Execute(convertResult.EntityList, context);
+            return ExcelOperator.SerializeToJsonString(handleResult);
         }
 
         [UIAction]
         public virtual string SetConfigFieldListForTree(string newMatchField)
         {
-            string result = string.Empty;
             ImportConfig config = ImportUtils.SetImportMatchConfig(newMatchField);
-            string str2 = ImportUtils.GetTempFilePath(config.FilePath);
-            Stream fileStream = ImportUtils.GetFileStream(str2);
+            string tempFilePath = ImportUtils.GetTempFilePath(config.FilePath);
+            Stream fileStream = ImportUtils.GetFileStream(tempFilePath);
             IConverter converter = ConverterFactory.GetConverter(ConverterFactory.ConverterType.EXCEL);
-            ConvertResult result2 = converter.GetEntities(fileStream, config);
-            if (result2.EntityList == null)
+            ConvertResult convertResult = converter.GetEntities(fileStream, config);
+            if (convertResult.EntityList == null)
             {
                 return string.Empty;
             }
-            if (result2.EntityList.Count == 0)
+            if (convertResult.EntityList.Count == 0)
             {
                 return string.Empty;
             }
@@ -320,8 +304,8 @@ namespace VALRELIO.AppFrame.Controllers
             ImportContext context = new ImportContext();
             context.Add("entityName", config.EntityName);
             context.Add("repeat", "FullCode");
-            HandleResult result3 = handler.Execute(result2.EntityList, context);
-            return (result = ExcelOperator.SerializeToJsonString(result3));
+            HandleResult handleResult = handler.Execute(convertResult.EntityList, context);
+            return ExcelOperator.SerializeToJsonString(handleResult);
         }
 
         [UIAction]

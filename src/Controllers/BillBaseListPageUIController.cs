@@ -12,11 +12,11 @@ namespace VALRELIO.AppFrame.Controllers
     public class BillBaseListPageUIController : BasePageUIController
     {
         [UIAction]
-        public void CascadeDelete(long id, string eneityType)
+        public void CascadeDelete(long id, string entityType)
         {
-            if (!string.IsNullOrEmpty(eneityType))
+            if (!string.IsNullOrEmpty(entityType))
             {
-                IBillBaseService service = (IBillBaseService) ServiceFactory.GetService(eneityType);
+                IBillBaseService service = (IBillBaseService) ServiceFactory.GetService(entityType);
                 service.DeleteEntity(id);
             }
         }

@@ -38,25 +38,25 @@ namespace VALRELIO.AppFrame.Controllers
             {
                 queryEntity = ((QueryEntityInfo) entityInfo).EntityName;
             }
-            ArrayList list = new ArrayList();
-            foreach (long num in keys)
+            ArrayList exceptions = new ArrayList();
+            foreach (long key in keys)
             {
                 try
                 {
-                    this.GetEntityService<IBillService>(queryEntity).Submit(num);
+                    this.GetEntityService<IBillService>(queryEntity).Submit(key);
                 }
                 catch (Exception exception)
                 {
-                    list.Add(exception);
+                    exceptions.Add(exception);
                 }
             }
-            if (list.Count > 0)
+            if (exceptions.Count > 0)
             {
-                if (list.Count > 1)
+                if (exceptions.Count > 1)
                 {
-                    throw this.GenBatchException((VALRELIOException[]) list.ToArray(typeof(VALRELIOException)), "批量异常");
+                    throw this.GenBatchException((VALRELIOException[]) exceptions.ToArray(typeof(VALRELIOException)), "批量异常");
                 }
-                throw ((VALRELIOException) list[0]);
+                throw ((VALRELIOException) exceptions[0]);
             }
         }
 

@@ -88,8 +88,8 @@ namespace VALRELIO.AppFrame.Controllers
             {
                 try
                 {
-                    IBillService isevice = GetEntityService<IBillService>(entity);
-                    isevice.Submit(key);
+                    IBillService iservice = GetEntityService<IBillService>(entity);
+                    iservice.Submit(key);
                 }
                 catch (Exception ex)
                 {
@@ -100,8 +100,8 @@ namespace VALRELIO.AppFrame.Controllers
             {
                 if (exList.Count > 1)
                 {
-                    VALRELIOBatchException gtpbe = GenBatchException((VALRELIOException[])exList.ToArray(typeof(VALRELIOException)), "批量异常");
-                    throw gtpbe;
+                    VALRELIOBatchException batchException = GenBatchException((VALRELIOException[])exList.ToArray(typeof(VALRELIOException)), "批量异常");
+                    throw batchException;
                 }
                 else
                     throw (VALRELIOException)exList[0];

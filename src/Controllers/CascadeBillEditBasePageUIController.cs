@@ -34,13 +34,13 @@ namespace VALRELIO.AppFrame.Controllers
         /// 根据对象key删除级联单据节点
         /// </summary>
         /// <param name="key"></param>
-        /// <param name="eneityType"></param>
+        /// <param name="entityName"></param>
         /// <returns></returns>
         [UIAction]
-        public override int DeleteEntityByKey(long key, string eneityType)
+        public override int DeleteEntityByKey(long key, string entityName)
         {
-            string entity = eneityType;
-            IEntityInfo entityInfo = MetadataHelper.Instance.GetEntityInfo(eneityType);
+            string entity = entityName;
+            IEntityInfo entityInfo = MetadataHelper.Instance.GetEntityInfo(entityName);
             bool isQuery = CheckIsQueryEntity(entityInfo);
             if (isQuery)
                 entity = (entityInfo as QueryEntityInfo).EntityName;
@@ -66,8 +66,8 @@ namespace VALRELIO.AppFrame.Controllers
             {
                 try
                 {
-                    ICascadeBillBaseService isevice = GetEntityService<ICascadeBillBaseService>(entity);
-                    isevice.DeleteBillNodeByKey(key);
+                    ICascadeBillBaseService iservice = GetEntityService<ICascadeBillBaseService>(entity);
+                    iservice.DeleteBillNodeByKey(key);
                 }
                 catch (Exception ex)
                 {
@@ -78,8 +78,8 @@ namespace VALRELIO.AppFrame.Controllers
             {
                 if (exList.Count > 1)
                 {
-                    VALRELIOBatchException gtpbe = GenBatchException((VALRELIOException[])exList.ToArray(typeof(VALRELIOException)), "批量异常");
-                    throw gtpbe;
+                    VALRELIOBatchException batchException = GenBatchException((VALRELIOException[])exList.ToArray(typeof(VALRELIOException)), "批量异常");
+                    throw batchException;
                 }
                 else
                     throw (VALRELIOException)exList[0];

@@ -47,8 +47,8 @@ namespace VALRELIO.AppFrame.Controllers
 			}
 
             string matchValue = paramsObj["matchValue"];
-            bool dummyVisible = (paramsObj.ContainsKey("dummyVisible") && paramsObj["dummyVisible"] == "true" ? true : false);
-            bool postVisible = (paramsObj.ContainsKey("postVisible") && paramsObj["postVisible"] == "true" ? true : false);
+            bool dummyVisible = paramsObj.ContainsKey("dummyVisible") && paramsObj["dummyVisible"] == "true";
+            bool postVisible = paramsObj.ContainsKey("postVisible") && paramsObj["postVisible"] == "true";
             bool userVisible = true;
             string authCode = string.Empty;
             if (paramsObj.ContainsKey("authCode") && !string.IsNullOrEmpty(paramsObj["authCode"]))

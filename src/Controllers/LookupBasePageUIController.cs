@@ -78,8 +78,7 @@ namespace VALRELIO.AppFrame.Controllers
                 return null;
             if (pageList.TotalCount == 1)//匹配完毕
             {
-                IWebUIPager pager1 = GetPager(pageList);
-                return pager1;
+                return GetPager(pageList);
             }
             PropertyInfo property = pageList.Entities[0].GetType().GetProperty(GetQuickLookupFieldName(),BindingFlags.Instance | BindingFlags.Public);
             string matchvalue = matchValues[0][1];
@@ -96,8 +95,7 @@ namespace VALRELIO.AppFrame.Controllers
             }
             if (pageList.Entities.Count == 1)//匹配完毕
             {
-                IWebUIPager pager = GetPager(pageList);
-                return pager;
+                return GetPager(pageList);
             }
             return null;
         }

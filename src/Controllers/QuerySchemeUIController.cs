@@ -49,7 +49,7 @@ namespace VALRELIO.AppFrame.Controllers
 
         private const string cacheSuffix = "@QueryScheme";
 
-        private const string FuntionCategory = "queryscheme";
+        private const string FunctionCategory = "queryscheme";
 
         private Dictionary<string, QuerySchemeScripFuncionInfo> allFunctions = null;
         private System.Globalization.CultureInfo culInfo;
@@ -264,7 +264,7 @@ namespace VALRELIO.AppFrame.Controllers
 
             if (queryScheme == null)
             {
-                throw new AppFrameException("000001$CAN_FIND_QUERY_SCHEME_ID");
+                throw new AppFrameException(AppFrameErrorCode.CAN_FIND_QUERY_SCHEME_ID);
             }
 
             var lobProperties = new string[]
@@ -306,25 +306,25 @@ namespace VALRELIO.AppFrame.Controllers
 
             if (!allFunctions.ContainsKey(key))
             {
-                QuerySchemeScripFuncionInfo funcions = GetPropertyFunctions(metadataName, dimension);
-                allFunctions.Add(key, funcions);
+                QuerySchemeScripFuncionInfo functions = GetPropertyFunctions(metadataName, dimension);
+                allFunctions.Add(key, functions);
             }
 
             return allFunctions[key];
         }
         private QuerySchemeScripFuncionInfo GetPropertyFunctions(string metadataName, string dimension)
         {
-            QuerySchemeScripFuncionInfo valrelioFuncion = new QuerySchemeScripFuncionInfo();
-            IList<ScriptDescriptionInfo> list = ScriptFunctionInfoUtils.GetScriptFunctions(FuntionCategory, metadataName, dimension);
+            QuerySchemeScripFuncionInfo functions = new QuerySchemeScripFuncionInfo();
+            IList<ScriptDescriptionInfo> list = ScriptFunctionInfoUtils.GetScriptFunctions(FunctionCategory, metadataName, dimension);
             foreach (ScriptDescriptionInfo info in list)
             {
-                valrelioFuncion.funName.Add(info.FunctionName);
-                valrelioFuncion.funText.Add(info.Alias.ToString());
-                valrelioFuncion.funTooltip.Add(info.Summary.ToString());
+                functions.funName.Add(info.FunctionName);
+                functions.funText.Add(info.Alias.ToString());
+                functions.funTooltip.Add(info.Summary.ToString());
 
             }
 
-            return valrelioFuncion;
+            return functions;
         }
 
         private void SetDataRange(
@@ -332,9 +332,6 @@ namespace VALRELIO.AppFrame.Controllers
             IList<string> textRange,
             IList<string> valueRange)
         {
-            int culture = GetCulture();
-            System.Globalization.CultureInfo cultureInfo = System.Globalization.CultureInfo.GetCultureInfo(culture);
-
             if (property.DataType.BasicType == BasicDataType.VALRELIOEnum)
             {
                 string enumTypeName = property.DataType.FullTypeName;
@@ -354,10 +351,10 @@ namespace VALRELIO.AppFrame.Controllers
 
                 if (dict != null)
                 {
-                    foreach (var key in dict.AllDictItemKeyValue)
+                    foreach (var item in dict.AllDictItemKeyValue)
                     {
-                        textRange.Add(key.Value);
-                        valueRange.Add(key.Key);
+                        textRange.Add(item.Value);
+                        valueRange.Add(item.Key);
                     }
                 }
 
