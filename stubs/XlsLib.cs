@@ -97,11 +97,6 @@ namespace XlsLib
         private readonly Worksheet sheet;
         internal Cells(Worksheet sheet) { this.sheet = sheet; }
 
-        public ushort Count
-        {
-            get { return (ushort)sheet.Sheet.Cast<IRow>().Sum(r => r.Cells.Count); }
-        }
-
         public Cell Add(int row, int column, object value, XF xf)
         {
             IRow r = sheet.Sheet.GetRow(row - 1) ?? sheet.Sheet.CreateRow(row - 1);
