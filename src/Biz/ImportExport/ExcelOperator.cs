@@ -609,7 +609,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                         //存储excel中的有效列对应的序号.
                         colNumber.Add(j);
 
-                        dt.Columns.Add(cell.ToString());
+                        dt.Columns.Add(dt.Columns.Contains(cell.ToString()) ? cell.ToString() + (j + 1) : cell.ToString());
                     }
 
                 }
@@ -765,10 +765,13 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             //表头行标识
             bool isFirst = true;
 
+            //存储表头中的有效列对应的序号.
+            List<int> colNumber = new List<int>();
+
             while ((strLine = reader.ReadLine()) != null)
             {
-                //根据逗号进行内容分割
-                fields = strLine.Split(new char[] { ',' });
+                //根据逗号进行内容分割（引号内的逗号不分割）
+                fields = SplitCsvLine(strLine);
 
                 if (isFirst)
                 {
@@ -778,8 +781,9 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                     {
                         if (!string.IsNullOrEmpty(fields[i]))
                         {
-                            DataColumn dc = new DataColumn(fields[i]);
+                            DataColumn dc = new DataColumn(dt.Columns.Contains(fields[i]) ? fields[i] + (i + 1) : fields[i]);
                             dt.Columns.Add(dc);
+                            colNumber.Add(i);
                         }
                     }
                 }
@@ -799,9 +803,9 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                         iRealCellsCount = dt.Columns.Count;
                     }
 
-                    for (int i = 0; i < iRealCellsCount; i++)
+                    for (int i = 0; i < iRealCellsCount && colNumber[i] < fields.Length; i++)
                     {
-                        dr[i] = fields[i];
+                        dr[i] = fields[colNumber[i]];
                     }
 
                     dt.Rows.Add(dr);
@@ -809,6 +813,39 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
 
             return dt;
+        }
+
+        /// <summary>
+        /// 按逗号分割CSV行；引号括起的字段可含逗号，其中的两个引号为一个引号
+        /// </summary>
+        private static string[] SplitCsvLine(string line)
+        {
+            List<string> fields = new List<string>();
+            System.Text.StringBuilder field = new System.Text.StringBuilder();
+            bool inQuotes = false;
+            for (int i = 0; i < line.Length; i++)
+            {
+                if (line[i] == '"' && inQuotes && i + 1 < line.Length && line[i + 1] == '"')
+                {
+                    field.Append('"');
+                    i++;
+                }
+                else if (line[i] == '"' && (inQuotes || field.Length == 0))
+                {
+                    inQuotes = !inQuotes;
+                }
+                else if (line[i] == ',' && !inQuotes)
+                {
+                    fields.Add(field.ToString());
+                    field.Length = 0;
+                }
+                else
+                {
+                    field.Append(line[i]);
+                }
+            }
+            fields.Add(field.ToString());
+            return fields.ToArray();
         }
 
         /// <summary>
