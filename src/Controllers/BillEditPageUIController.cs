@@ -47,7 +47,7 @@ namespace VALRELIO.AppFrame.Controllers
                 }
                 catch (Exception exception)
                 {
-                    exceptions.Add(exception);
+                    exceptions.Add(exception as VALRELIOException ?? new VALRELIOException(exception.Message, exception));
                 }
             }
             if (exceptions.Count > 0)

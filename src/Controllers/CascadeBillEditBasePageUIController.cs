@@ -71,7 +71,7 @@ namespace VALRELIO.AppFrame.Controllers
                 }
                 catch (Exception ex)
                 {
-                    exList.Add(ex);
+                    exList.Add(ex as VALRELIOException ?? new VALRELIOException(ex.Message, ex));
                 }
             }
             if (exList.Count > 0)
