@@ -445,7 +445,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
             if (files.Length < 1)
             {
-                return new string[1];
+                return new string[0];
             }
 
             int i = 0;
