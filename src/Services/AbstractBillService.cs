@@ -126,11 +126,11 @@ namespace VALRELIO.AppFrame.Services
         {
             IDictionary<string, object> _Parameters = null;  
              _Parameters = new Dictionary<string, object>();
-            _Parameters.Add("entity", null); 
+            _Parameters.Add("entity", id); 
             EventEngine.Publish(this, "BeforeUpdate", "EndApprovePass", GetMetadataName(), EventType.BeginAction, _Parameters);
              EndApprovePass( id);
              _Parameters = new Dictionary<string, object>();
-            _Parameters.Add("entity", null); 
+            _Parameters.Add("entity", id); 
             EventEngine.Publish(this, "AfterUpdate", "EndApprovePass", GetMetadataName(), EventType.EndAction, _Parameters);
         }
 
@@ -139,11 +139,11 @@ namespace VALRELIO.AppFrame.Services
         {
             IDictionary<string, object> _Parameters = null;  
              _Parameters = new Dictionary<string, object>();
-            _Parameters.Add("entity", null); 
+            _Parameters.Add("entity", id); 
             EventEngine.Publish(this, "BeforeUpdate", "EndApproveNoPass", GetMetadataName(), EventType.BeginAction, _Parameters);
              EndApproveNoPass( id);
              _Parameters = new Dictionary<string, object>();
-            _Parameters.Add("entity", null); 
+            _Parameters.Add("entity", id); 
             EventEngine.Publish(this, "AfterUpdate", "EndApproveNoPass", GetMetadataName(), EventType.EndAction, _Parameters);
         }
 
