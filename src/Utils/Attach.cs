@@ -46,7 +46,7 @@ namespace VALRELIO.AppFrame.Utils
                         found = true;
                     }
                 }
-                if(!found) linkPropertyName = string.Empty;
+                if(!found) { linkPropertyName = string.Empty; linkProperty = null; }
             }
             if (string.IsNullOrEmpty(linkPropertyName))
             {
