@@ -700,7 +700,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         private string GetCurrentTimeToString()
         {
-            return DateTime.Now.ToString("yyyyMMddhhmmss");
+            return DateTime.Now.ToString("yyyyMMddHHmmss");
         }
 
         private string GetCurrentTimeToString(string format, DateTime time)
@@ -710,7 +710,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             {
                 result = time.ToString(format);
             }
-            catch { result = time.ToString("yyyyMMddhhmmss"); }
+            catch { result = time.ToString("yyyyMMddHHmmss"); }
             return result;
         }
         private bool IsNumInString(string str)

@@ -225,6 +225,10 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
                 this.SetCellPosition(columnStyle, columnInfo.Position);
                 columnStyle.SetFont(font);
 
+                if (columnInfo.ColumnName.Length < 1)
+                {
+                    columnInfo.ColumnName = columnInfo.PropertyName;
+                }
                 row.CreateCell(index).SetCellValue(columnInfo.ColumnName);
                 row.GetCell(index).CellStyle = columnStyle;
 
@@ -1239,7 +1243,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
 
         private string GetCurrentTimeToString()
         {
-            return DateTime.Now.ToString("yyyyMMddhhmmss");
+            return DateTime.Now.ToString("yyyyMMddHHmmss");
         }
 
         private string GetCurrentTimeToString(string format, DateTime time)
@@ -1251,7 +1255,7 @@ namespace VALRELIO.AppFrame.Biz.ImportExport
             }
             catch
             {
-                sTime = time.ToString("yyyyMMddhhmmss");
+                sTime = time.ToString("yyyyMMddHHmmss");
             }
             return sTime;
         }
