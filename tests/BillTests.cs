@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Example;
 using VALRELIO.AppFrame.Entities;
+using VALRELIO.Runtime.Biz.Event.Engine;
+using VALRELIO.Runtime.Common;
 using VALRELIO.Runtime.WebUI.Controllers;
 using Xunit;
 
@@ -64,27 +68,49 @@ namespace AppFrame.Tests
         }
 
         [Fact]
-        public void SubmittingABatchWithAMissingBillSubmitsTheOther()
+        public void SubmittingABatchPassesOverAMissingBillAndReportsEveryFailure()
         {
             long id = Insert("{\"Code\":\"A\"}");
 
             Call("Example.ExpenseListPage", "SubmitBills", "[[" + id + ",99],\"Example.Expense\"]");
 
             Assert.Equal(BillState.Submitted, Stored(id).State);
+            Action<BizEvent> failing = e => { if (e.EventName == "OnSubmit") throw new InvalidOperationException("listener failed"); };
+            EventEngine.Published += failing;
+            try
+            {
+                Assert.Equal("listener failed", Assert.Throws<VALRELIOException>(() => Call("Example.ExpenseEditPage", "SubmitBills", "[[" + id + "],\"Example.Expense\"]")).Message);
+                Assert.Equal("批量异常(2): listener failed; listener failed", Assert.Throws<VALRELIOBatchException>(() => Call("Example.ExpenseListPage", "SubmitBills", "[[" + id + "," + id + "],\"Example.Expense\"]")).Message);
+            }
+            finally
+            {
+                EventEngine.Published -= failing;
+            }
         }
 
         [Fact]
         public void ApprovalMovesTheStateThroughTheBillService()
         {
             long a = Insert("{\"Code\":\"A\"}"), b = Insert("{\"Code\":\"B\"}"), c = Insert("{\"Code\":\"C\"}");
+            var updated = new List<object>();
+            Action<BizEvent> listener = e => { if (e.EventName.EndsWith("Update")) updated.Add(e.Arguments["entity"]); };
 
             Call("Example.Expense", "BeginApprove", "[" + a + "]");
             Assert.Equal(BillState.Approving, Stored(a).State);
-            Call("Example.Expense", "EndApprove", "[" + a + ",false]");
-            Call("Example.Expense", "EndApprovePass", "[" + b + "]");
-            Call("Example.Expense", "EndApproveNoPass", "[" + c + "]");
+            EventEngine.Published += listener;
+            try
+            {
+                Call("Example.Expense", "EndApprove", "[" + a + ",false]");
+                Call("Example.Expense", "EndApprovePass", "[" + b + "]");
+                Call("Example.Expense", "EndApproveNoPass", "[" + c + "]");
+            }
+            finally
+            {
+                EventEngine.Published -= listener;
+            }
 
             Assert.Equal(new[] { BillState.ApproveNotPass, BillState.ApprovePass, BillState.ApproveNotPass }, new[] { a, b, c }.Select(id => Stored(id).State));
+            Assert.Equal(new object[] { a, a, b, b, c, c }, updated);
         }
 
         [Fact]
@@ -113,6 +139,8 @@ namespace AppFrame.Tests
             Call("Example.ProjectListPage", "CascadeDelete", "[" + single + ",\"Example.Project\"]");
 
             Assert.Empty(Projects());
+            foreach (string page in new[] { "Example.ProjectListPage", "Example.ProjectEditPage" })
+                Assert.IsType<VALRELIOBatchException>(Record.Exception(() => Call(page, "DeleteEntityByKeys", "[[1,2],\"Example.Unit\"]")));
         }
 
         [Fact]

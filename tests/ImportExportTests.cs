@@ -45,6 +45,11 @@ namespace AppFrame.Tests
             var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(ExportUtils.GetStream(many, config)).GetSheetAt(0);
             Assert.Equal("u599", sheet.GetRow(600).GetCell(config.ExportColumList.FindIndex(c => c.PropertyName == "Code")).StringCellValue);
             Assert.Equal(NPOI.SS.UserModel.HorizontalAlignment.Right, sheet.GetRow(1).GetCell(0).CellStyle.Alignment);
+            ExportConfig timed = ExportUtils.GetExportConfig("Example.Unit", "Code,LastUpdateTime");
+            timed.ExportColumList[0].ColumnName = "";
+            timed.ExportColumList[1].TimeFormat = "q";
+            var afternoon = new NPOI.HSSF.UserModel.HSSFWorkbook(ExportUtils.GetStream(new List<IEntity> { new Unit { Code = "u", LastUpdateTime = new DateTime(2026, 1, 2, 15, 30, 0) } }, timed)).GetSheetAt(0);
+            Assert.Equal(new[] { "Code", "20260102153000" }, new[] { afternoon.GetRow(0).GetCell(0).StringCellValue, afternoon.GetRow(1).GetCell(1).StringCellValue });
 
             Call("Example.ProductEditPage", "Export", "[\"Example.Product\",\"Code,CategoryTreeBase\",{\"QueryEntity\":\"Example.Product\"}]");
             Assert.Equal(new[] { "AP", "Fruit" }, Cells(DownloadManager.LastFile)[1]);
@@ -216,11 +221,13 @@ namespace AppFrame.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "a.xls"), "");
             File.WriteAllText(Path.Combine(folder, "b.txt"), "");
+            Directory.CreateDirectory(Path.Combine(folder, "..", "noxls"));
             var web = WebHost.Create();
 
             Assert.Equal("[\"a.xls\"]", web.Call("Example.UnitListPage", "GetFileInfoList", "[\"listed\"]"));
             Assert.Equal("[]", web.Call("Example.UnitListPage", "GetFileInfoList", "[\"../..\"]"));
             Assert.Equal("[]", web.Call("Example.UnitListPage", "GetFileInfoList", "[\"missing\"]"));
+            Assert.Equal("[]", web.Call("Example.UnitListPage", "GetFileInfoList", "[\"noxls\"]"));
         }
 
         [Fact]
@@ -258,6 +265,11 @@ namespace AppFrame.Tests
             string csv = Path.Combine(TempDir, "read.csv");
             File.WriteAllText(csv, "Code,Name\r\ng,Gram\r\n");
             Assert.Equal("Gram", excel.GetDataSetByCSV(csv).Tables[0].Rows[0]["Name"]);
+            File.WriteAllText(csv, "Code,,Name,Name\r\ng,x,\"Gram, \"\"small\"\"\",Again\r\n");
+            Assert.Equal(new object[] { "g", "Gram, \"small\"", "Again" }, excel.GetDataSetByCSV(csv).Tables[0].Rows[0].ItemArray);
+            string twice = Path.Combine(TempDir, Upload("twice.xls", new[] { "Code", "Name", "Name" }, new[] { "kg", "Kilogram", "Kilo" }));
+            foreach (DataSet data in new[] { excel.GetExcelData(File.OpenRead(twice)), excel.GetDataSetByExcel(twice) })
+                Assert.Equal(new[] { "Code", "Name", "Name3" }, data.Tables[0].Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             var memory = new MemoryStream(16);
             memory.Write(new byte[] { 1, 2, 3 }, 0, 3);
             Assert.Equal(new byte[] { 1, 2, 3 }, ExcelOperator.MemoryStreamToBytes(memory));
